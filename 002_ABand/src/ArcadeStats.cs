@@ -4,6 +4,14 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace ABand
 {
+    /// <summary>
+    /// Sprite indices of the arcade results: the player figure and the medal per result.
+    /// </summary>
+    public enum eSpriteAciertojuego
+    {
+        boynoimagen, medaloro, chicanoimagen, medalplata, chicoimagen, medalbronce, chicoimagensiguela,
+    }
+
   /// <summary>
   /// Shows a results count-up that runs one stage per Update in the order misses, poors, goods,
   /// perfects, hits, and then stamps the medal.

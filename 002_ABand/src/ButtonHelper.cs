@@ -210,7 +210,7 @@ namespace ABand
         /// Draws sprite, ink and text, and skips everything once fully faded out. Only the main
         /// sprite pulses: the ink uses unscaled Draw with no origin.
         /// </summary>
-        public void DrawInk(SpriteBatch spriteBatch, SpriteSheetObj spriteSheet, float rotation)
+        public void DrawInk(SpriteBatch spriteBatch, SpriteSheetObj spriteSheet, float rotation = 0f)
         {
             if (color.A > 0)
             {

@@ -189,6 +189,27 @@ namespace ABand
         public static readonly Vector2 MFE_LOGO             = new Vector2(348, 99);
 
         //------------- MENU MAIN -------------
+        // Sprite indices of the main menu sheet; the button helper's sprites follow from 17.
+        public const int MM_SPOTLIGHTS_DARK_INDEX   = 0;
+        public const int MM_SPOTLIGHTS_SKY_INDEX    = 1;
+        public const int MM_SPOTLIGHT_SMALL_INDEX   = 2;
+        public const int MM_SPOTLIGHT_BIG_INDEX     = 3;
+        public const int MM_REDLIGHT_INDEX          = 4;
+        public const int MM_STAGE_INDEX             = 5;
+        public const int MM_STAGE_INK_INDEX         = 6;
+        public const int MM_SCHOOL_INDEX            = 7;
+        public const int MM_SCHOOL_INK_INDEX        = 8;
+        public const int MM_RECORD_INDEX            = 9;
+        public const int MM_RECORD_INK_INDEX        = 10;
+        public const int MM_GARAGE_INDEX            = 11;
+        public const int MM_GARAGE_INK_INDEX        = 12;
+        public const int MM_STAFF_INDEX             = 13;
+        public const int MM_STAFF_INK_INDEX         = 14;
+        public const int MM_LOGO_INDEX              = 15;
+        public const int MM_TEMPLATE_INDEX          = 16;
+        // Rotation of the ink labels, inner and outer buttons.
+        public const float BUTTON_INK_DEPTH_I       = -0.1f;
+        public const float BUTTON_INK_DEPTH_O       = 0.1f;
         public static readonly Vector2 MM_BUY_GAME          = new Vector2( 375, 540);
         public static readonly Vector2 MM_LOGO              = new Vector2(234, 94);
         public static readonly Vector2 MM_STAFF             = new Vector2( 940, 532);
@@ -554,6 +575,8 @@ namespace ABand
         /// The box and text entries ending in SEP are relative offsets and can be negative. The
         /// lesson box sits 90 to the left of its logo.
         /// </summary>
+        // Lessons per level: three rows of three logos.
+        public const int MS_L_MAX_LOGOS = 9;
         public static readonly Vector2 MS_L_BOX_SEP                 = new Vector2(-90  , 33 );
         public static readonly Vector2 MS_L_TEXT_SEP                = new Vector2( 90  , 10 );
         public static readonly Vector2 MS_L_ARROW_LEFT              = new Vector2( 135 , 337);
@@ -660,6 +683,10 @@ namespace ABand
         public static readonly Vector2 SPLASH_PARTICLES        = new Vector2 (650, 395);
 
         //------------- STAGE -------------
+        // Audience sprites after the two front-row figures: three animated groups, frames inclusive.
+        public const int AUDIENCE26_START = 2, AUDIENCE26_END = 5, AUDIENCE26 = AUDIENCE26_START;
+        public const int AUDIENCE47_START = 6, AUDIENCE47_END = 9, AUDIENCE47 = AUDIENCE47_START;
+        public const int AUDIENCE48_START = 10, AUDIENCE48_END = 13, AUDIENCE48 = AUDIENCE48_START;
         public static readonly Vector2 ST_DRUMKIT_GH                    = new Vector2( 462 , 217 );
         public static readonly Vector2 ST_DRUMKIT_RB                    = new Vector2( 428 , 277 );
         public static readonly Vector2 ST_PARTICLES_SNARE1_GH           = new Vector2( 518 , 362 );

@@ -7,6 +7,14 @@ using Microsoft.Xna.Framework.Media;
 
 namespace ABand
 {
+	/// <summary>
+	/// Sprite indices of the garage move list.
+	/// </summary>
+	public enum eFrameListGame
+	{
+		star, movelist_line,
+	}
+
 	class DrumHitsList
 	{
 		/// <summary>

@@ -14,6 +14,14 @@ using SpriteSheet;
 namespace ABand
 {
     /// <summary>
+    /// Sprite indices of the stage sheet: the sticks per kit type and the message windows.
+    /// </summary>
+    public enum eenSSprite
+    {
+        Sticks_GH, Sticks_RB, RankingHighscores, RankingHighscoresBlank, WindowEnoughSlots, WindowBlank,
+    }
+
+    /// <summary>
     /// Owns the drum-kit visuals: one post-processing colour flash shared by all pads and one
     /// feedback sprite per drum. The kit type chosen in Initialize or SetDrumkit decides which pads
     /// are read and which sprite positions are used.

@@ -13,11 +13,11 @@ namespace ABand
 		private readonly Game1 game;
 
 		//Has this input been pressed for just this frame
-		private readonly bool[] wasPressed		= new bool[(int) eInput.Max];
+		private readonly bool[] wasPressed		= new bool[(int) eInput.Total];
 		//Is this input no longer being pushed.
-		private readonly bool[] wasReleased		= new bool[(int) eInput.Max];
+		private readonly bool[] wasReleased		= new bool[(int) eInput.Total];
 		//Is this input currently being pushed
-		private readonly bool[] isBeingPushed	= new bool[(int) eInput.Max];
+		private readonly bool[] isBeingPushed	= new bool[(int) eInput.Total];
 		private Vector2 leftThumbstick			= Vector2.Zero;
 
 		private PlayerIndex playerIndex;
@@ -34,7 +34,7 @@ namespace ABand
 			
 			this.game.Services.AddService(typeof(IInputManagerInterface), this);
 
-			for (int itr = 0; itr < (int) eInput.Max; itr++)
+			for (int itr = 0; itr < (int) eInput.Total; itr++)
 			{
 				isBeingPushed[itr]	= false;
 				wasPressed[itr]		= false;
@@ -61,13 +61,13 @@ namespace ABand
 			ReadThumbsticks(gamePadState);
 			UpdatePushedStatesKeysAndButtons(gamePadState);
 
-			for (int itr = 0; itr < (int) eInput.Max; itr++)
+			for (int itr = 0; itr < (int) eInput.Total; itr++)
 				UpdatePressedAndReleased((eInput) itr);
 
 			//if the game isn't focused or the pad is disconnected, activate the pause menu.
 			if (!GamePad.GetState(playerIndex).IsConnected || (!Game.IsActive || Guide.IsVisible) && !game.IsKeyboardActive())
 			{
-				if (game.gameState > 0 && game.gameState < eGameState.WinScreen)
+				if (game.gameState > 0 && game.gameState < eGameState.MenuFrontEnd)
 				{
 					var menuManager = (IMenuManagerService) game.Services.GetService(typeof(IMenuManagerService));
 					menuManager.ActivatePauseMenu(gameTime);
@@ -78,7 +78,7 @@ namespace ABand
 			// gameplay range and open the sign-in prompt.
 			if (Gamer.SignedInGamers[playerIndex] == null && !Guide.IsVisible && game.gameState != 0 && game.gameState != eGameState.MenuFrontEnd)
 			{
-				if (game.gameState > 0 && game.gameState < eGameState.WinScreen)
+				if (game.gameState > 0 && game.gameState < eGameState.MenuFrontEnd)
 				{
 					var menuManager = (IMenuManagerService) game.Services.GetService(typeof(IMenuManagerService));
 					menuManager.ActivatePauseMenu(gameTime);
@@ -130,7 +130,7 @@ namespace ABand
 
 		private void FlushAllWasPressed()
 		{
-			for (int itr = 0; itr < (int) eInput.Max; itr++)
+			for (int itr = 0; itr < (int) eInput.Total; itr++)
 				wasPressed[itr] = false;
 		}
 
@@ -172,29 +172,29 @@ namespace ABand
 			bool rightPressed = (gamePadState.DPad.Right == ButtonState.Pressed) || (leftThumbstick.X > 0);
 			bool leftPressed = (gamePadState.DPad.Left == ButtonState.Pressed) || (leftThumbstick.X < 0);
 
-			// One physical button feeds several inputs; for example A drives P_HH, P2_SD, Enter
-			// and P, so they all press together.
-			isBeingPushed[(int) eInput.P_Rim]		= startPressed;
-			isBeingPushed[(int) eInput.P_Y]			= yPressed;
-			isBeingPushed[(int) eInput.P_RB]		= rbPressed;
-			isBeingPushed[(int) eInput.P_B]			= bPressed;
-			isBeingPushed[(int) eInput.P_HH]		= aPressed;
-			isBeingPushed[(int) eInput.P_X]			= xPressed;
-			isBeingPushed[(int) eInput.P_LB]		= lbPressed;
+			// One physical button feeds several inputs; for example A drives Snare2, Snare2Audio,
+			// Enter and A, so they all press together.
+			isBeingPushed[(int) eInput.Start]		= startPressed;
+			isBeingPushed[(int) eInput.Cymbal1]		= yPressed;
+			isBeingPushed[(int) eInput.Cymbal2]		= rbPressed;
+			isBeingPushed[(int) eInput.Snare1]		= bPressed;
+			isBeingPushed[(int) eInput.Snare2]		= aPressed;
+			isBeingPushed[(int) eInput.TomTom]		= xPressed;
+			isBeingPushed[(int) eInput.Bass]		= lbPressed;
 
-			isBeingPushed[(int) eInput.P2_Y]		= yPressed;
-			isBeingPushed[(int) eInput.P2_RB]		= rbPressed;
-			isBeingPushed[(int) eInput.P2_B]		= bPressed;
-			isBeingPushed[(int) eInput.P2_SD]		= aPressed;
-			isBeingPushed[(int) eInput.P2_X]		= xPressed;
-			isBeingPushed[(int) eInput.P2_LB]		= lbPressed;
+			isBeingPushed[(int) eInput.Cymbal1Audio]		= yPressed;
+			isBeingPushed[(int) eInput.Cymbal2Audio]		= rbPressed;
+			isBeingPushed[(int) eInput.Snare1Audio]		= bPressed;
+			isBeingPushed[(int) eInput.Snare2Audio]		= aPressed;
+			isBeingPushed[(int) eInput.TomTomAudio]		= xPressed;
+			isBeingPushed[(int) eInput.BassAudio]		= lbPressed;
 
 			isBeingPushed[(int) eInput.Up]			= upPressed;
 			isBeingPushed[(int) eInput.Down]		= downPressed;
 			isBeingPushed[(int) eInput.Right]		= rightPressed;
 			isBeingPushed[(int) eInput.Left]		= leftPressed;
 			isBeingPushed[(int) eInput.Enter]		= aPressed;
-			isBeingPushed[(int) eInput.P]			= aPressed;
+			isBeingPushed[(int) eInput.A]			= aPressed;
 			isBeingPushed[(int) eInput.B]			= bPressed;
 			isBeingPushed[(int) eInput.X]			= xPressed;
 			isBeingPushed[(int) eInput.Y]			= yPressed;
@@ -232,7 +232,7 @@ namespace ABand
 		{
 			TimeSinceInput += timeElapsed;
 
-			// The array length is always eInput.Max, so this resets the timer on every call and
+			// The array length is always eInput.Total, so this resets the timer on every call and
 			// the lines after it do not run.
 			if (isBeingPushed.Length > 0)
 			{

@@ -295,7 +295,7 @@ namespace ABand
       // set drumkit type
       drumkit = drumkitIn;
       // initialise moves and instruments
-      int i0= (int)eInstruments.NOT_SET, i1= (int)eInstruments.NOT_SET, i2= (int)eInstruments.NOT_SET;
+      int i0= (int)eInstruments.None, i1= (int)eInstruments.None, i2= (int)eInstruments.None;
       for (int i=0; i < song.GetNumMoves; i++)
       {
         // Go through instrList and gets the instrument till there are three instruments
@@ -321,9 +321,9 @@ namespace ABand
         arcadeSong[i].Reset(song.GetSpeed);
         arcadeSong[i].InitElement(song.GetBeatElement(i).time, (eInstruments)i0, (eInstruments)i1, (eInstruments)i2);
         // reset instruments
-        i0=(int)eInstruments.NOT_SET;
-        i1=(int)eInstruments.NOT_SET;
-        i2=(int)eInstruments.NOT_SET;
+        i0=(int)eInstruments.None;
+        i1=(int)eInstruments.None;
+        i2=(int)eInstruments.None;
       }
       totalMoves= song.GetNumMoves;
       // set health
@@ -472,13 +472,13 @@ namespace ABand
     {
       // Instrument slots are filled in order, so the first NOT_SET ends the list. Later slots are
       // never read.
-      if (instruments.instrument1 == (int)eInstruments.NOT_SET)
+      if (instruments.instrument1 == (int)eInstruments.None)
         return;
       SetFeedBackCounterFromInstrument((eInstruments)instruments.instrument1);
-      if (instruments.instrument2 == (int)eInstruments.NOT_SET)
+      if (instruments.instrument2 == (int)eInstruments.None)
         return;
       SetFeedBackCounterFromInstrument((eInstruments)instruments.instrument2);
-      if (instruments.instrument3 == (int)eInstruments.NOT_SET)
+      if (instruments.instrument3 == (int)eInstruments.None)
         return;
       SetFeedBackCounterFromInstrument((eInstruments)instruments.instrument3);
     }
@@ -546,7 +546,7 @@ namespace ABand
       // draw instruments in the counter
       spriteBatch.Draw(spriteSheetGame.GetSingleTexture, Common.A_DRUM_YELLOW, spriteSheetGame.GetSpritePosition(12), Color.White);
       // Cymbal changes for type of drumkit
-      int cymbalSpriteIndex = drumkit == eDrumkitType.G4 ? 14 : 42;
+      int cymbalSpriteIndex = drumkit == eDrumkitType.GH ? 14 : 42;
       spriteBatch.Draw(spriteSheetGame.GetSingleTexture, Common.A_DRUM_ORANGE, spriteSheetGame.GetSpritePosition(cymbalSpriteIndex), Color.White);
       spriteBatch.Draw(spriteSheetGame.GetSingleTexture, Common.A_DRUM_RED, spriteSheetGame.GetSpritePosition(16), Color.White);
       spriteBatch.Draw(spriteSheetGame.GetSingleTexture, Common.A_DRUM_GREEN, spriteSheetGame.GetSpritePosition(18), Color.White);
@@ -556,7 +556,7 @@ namespace ABand
       snare2On.Draw(spriteBatch, spriteSheetGame);
       cymbal1On.Draw(spriteBatch, spriteSheetGame);
       // Cymbal changes for type of drumkit
-      cymbalSpriteIndex = drumkit == eDrumkitType.G4 ? 15 : 43;
+      cymbalSpriteIndex = drumkit == eDrumkitType.GH ? 15 : 43;
       cymbal2On.Draw(spriteBatch, spriteSheetGame, cymbalSpriteIndex);
       tomtomOn.Draw(spriteBatch, spriteSheetGame);
       bassOn.Draw(spriteBatch, spriteSheetGame);
@@ -700,7 +700,7 @@ namespace ABand
           return spriteSheetGame.GetSpritePosition(6);
         case eInstruments.Cymbal2:
           // The note sprite for Cymbal2 also depends on the kit: 7 for G4, 41 otherwise.
-          return spriteSheetGame.GetSpritePosition(drumkit == eDrumkitType.G4 ? 7 : 41);
+          return spriteSheetGame.GetSpritePosition(drumkit == eDrumkitType.GH ? 7 : 41);
         case eInstruments.Snare1:
           return spriteSheetGame.GetSpritePosition(8);
         case eInstruments.Snare2:

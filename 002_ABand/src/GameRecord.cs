@@ -12,6 +12,14 @@ using SpriteSheet;
 
 namespace ABand {
 	/// <summary>
+	/// Sprite indices of the record sheet.
+	/// </summary>
+	public enum eRecordGameSprite_NP
+	{
+		SpBackground, SpScreen, SpHud, SpDrumLed, SpTextBoxShort, SpCircleRedInk, SpGo, SpSmoke,
+	}
+
+	/// <summary>
 	/// Controlls record mode
 	/// </summary>
 	class GameRecord : GamePlayManager {

@@ -281,11 +281,11 @@ namespace ABand
       {
          switch ((eInstruments)inst)
          {
-            case eInstruments.Crash:
-            case eInstruments.HiHat:
+            case eInstruments.Cymbal2:
+            case eInstruments.Cymbal1:
                return Common.S_L_MOVE_0.Y;
 
-            case eInstruments.BassDrum:
+            case eInstruments.Bass:
                return Common.S_L_MOVE_2.Y;
 
             default:
@@ -297,11 +297,11 @@ namespace ABand
       {
          switch ((eInstruments)inst)
          {
-            case eInstruments.Crash:
-            case eInstruments.HiHat:
+            case eInstruments.Cymbal2:
+            case eInstruments.Cymbal1:
                return Common.S_C_MOVE_0.Y;
 
-            case eInstruments.BassDrum:
+            case eInstruments.Bass:
                return Common.S_C_MOVE_2.Y;
 
             default:

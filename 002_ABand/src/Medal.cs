@@ -4,18 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 namespace ABand
 {
     /// <summary>
-    /// Only Selected pulses; Starting grows the medal in; NotSelected and Disable share the default
-    /// branch in Update.
-    /// </summary>
-    enum eMedalState
-    {
-        Selected,
-        Starting,
-        NotSelected,
-        Disable
-    }
-
-    /// <summary>
     /// Menu medal that grows from 0.2 to full size, pulses while selected, and plays a gold sparkle
     /// when the stored reward is 3.
     /// </summary>

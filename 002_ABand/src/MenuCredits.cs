@@ -55,7 +55,7 @@ namespace ABand
         {
             // Runs only while the window is opening; it fades the playlist out and starts the
             // credits ambience, and no pop-up is updated that frame.
-            if (windowState == eWindowState.Begining)
+            if (windowState == eWindowState.Starting)
             {
                 Game1.SetRichPresence((GamerPresenceMode) 52);
                 var audioManager = (IAudioManagerService) game.Services.GetService(typeof (IAudioManagerService));

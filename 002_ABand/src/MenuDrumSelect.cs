@@ -102,7 +102,7 @@ namespace ABand
 
                 IProfileService profileService = (IProfileService)game.Services.GetService(typeof(IProfileService));
                 // Item 0 maps to Guitar, and every other index maps to RockBand.
-                profileService.SetDrumKit((selectedItem == 0) ? eDrumkitType.Guitar : eDrumkitType.RockBand);
+                profileService.SetDrumKit((selectedItem == 0) ? eDrumkitType.GH : eDrumkitType.RB);
 
                 // do a full save, just to be safe
                 game.SetLoadSaveMode(eSaveLoadMode.SaveProfile);

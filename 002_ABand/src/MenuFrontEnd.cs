@@ -113,7 +113,7 @@ namespace ABand
             { 
                 // Each time the menu fades in, the overlay goes back to opaque and the code
                 // progress is cleared, so codes never carry over between visits.
-                case eWindowStates.FadeIn: 
+                case eWindowState.Starting: 
                     Game1.SetRichPresence(GamerPresenceMode.SettingUp);
                     bgColor.A = (byte) 255;
                     codeKonamiID = 0;

@@ -1,10 +1,7 @@
 using ContentBeat;
-using ContentBeat.Sound;
-using ContentBeat.Input;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
-using ContentBeat.Window;
 using Microsoft.Xna.Framework.Storage;
 using ProjectMercury;
 using Microsoft.Xna.Framework.GamerServices;
@@ -54,7 +51,7 @@ namespace ABand
 		{
 			switch (windowState)
 			{
-				case eMenuState.Appearing:
+				case eWindowState.Starting:
 					Game1.SetRichPresence((GamerPresenceMode)52);
 					
 					IAudioManagerService audioManager = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));

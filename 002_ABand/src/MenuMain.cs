@@ -174,7 +174,7 @@ namespace ABand
         {
             // Work for the frame in which the menu enters: start the music fade-in, set rich
             // presence and restart the blinking lights and logo.
-            if (windowState == eWindowState.In)
+            if (windowState == eWindowState.Starting)
             {
                 IAudioManagerService serviceAudio = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
                 serviceAudio.SetPlaylistState ( ePlaylistState.FadeIn );

@@ -50,7 +50,7 @@ namespace ABand
 
         public override void Update(GameTime gameTime)
         {
-            if (windowState == eWindowState.Begining)
+            if (windowState == eWindowState.Starting)
             {
                 Game1.SetRichPresence((GamerPresenceMode) 21);
                 // Decoration for the degree pop-up is set up once, while the window is opening.

@@ -5,6 +5,14 @@ using Microsoft.Xna.Framework.Input;
 namespace ABand
 {
     /// <summary>
+    /// Sprite indices of the stage menu sheet.
+    /// </summary>
+    internal static class EMENU_ID
+    {
+        public const int FWD = 0, BAND = 1, SPOTLIGHT = 2, LIGHT = 3, GLOW_ARCADE = 4, GLOW_JAM = 5, GLOW_SOLO = 6;
+    }
+
+    /// <summary>
     /// Stage menu with three modes. Item index 0 is jam, 1 is arcade and 2 is solo, so the middle
     /// entry starts selected. Many lines below compare selectedItem against these literal indices.
     /// </summary>
@@ -51,7 +59,7 @@ namespace ABand
 
             // Arcade starts highlighted to match selectedItem = 1 below. Constructor, Reset and
             // ChangeArcadeButtonState all keep button state and index in step.
-            arcadeButton.SetButtonState(ButtonObj.eButtonState.Selected);
+            arcadeButton.SetButtonState(eButtonState.Selected);
             
             selectedItem = 1;
         }
@@ -100,15 +108,15 @@ namespace ABand
                 switch (selectedItem)
                 {
                     case 0:
-                        game.TriggerParticles(ParticleManager.eParticleEffects.MenuStageBeam, new Vector2(320, 325));
+                        game.TriggerParticles(eParticleEffects.MenuStageBeam, new Vector2(320, 325));
                         break; 
                     case 1:
-                        game.TriggerParticles(ParticleManager.eParticleEffects.MenuStageBeam, new Vector2(670, 325));
+                        game.TriggerParticles(eParticleEffects.MenuStageBeam, new Vector2(670, 325));
                         break; 
                     case 2:
                         if (!isSoloActive)
                         {
-                            game.TriggerParticles(ParticleManager.eParticleEffects.MenuStageBeam, new Vector2(980, 325));
+                            game.TriggerParticles(eParticleEffects.MenuStageBeam, new Vector2(980, 325));
                         }
 
                         break; 
@@ -178,8 +186,8 @@ namespace ABand
             audioManager.PlayPopUpMove(); 
             isArcadeActive = !isArcadeActive;
 
-            jamButton.SetButtonState(ButtonObj.eButtonState.FadeOut);
-            soloButton.SetButtonState(ButtonObj.eButtonState.FadeOut);
+            jamButton.SetButtonState(eButtonState.FadeOut);
+            soloButton.SetButtonState(eButtonState.FadeOut);
         }
 
         /// <summary>
@@ -188,8 +196,8 @@ namespace ABand
         public void SetJamActive()
         {
             isJamActive = !isJamActive; 
-            arcadeButton.SetButtonState(ButtonObj.eButtonState.FadeOut);
-            soloButton.SetButtonState(ButtonObj.eButtonState.FadeOut); 
+            arcadeButton.SetButtonState(eButtonState.FadeOut);
+            soloButton.SetButtonState(eButtonState.FadeOut); 
         }
 
         /// <summary>
@@ -237,13 +245,13 @@ namespace ABand
                 // jam to arcade.
                 if (selectedItem == 2)
                 {
-                    arcadeButton.SetButtonState(ButtonObj.eButtonState.NotSelected);    
-                    soloButton.SetButtonState(ButtonObj.eButtonState.Selected); 
+                    arcadeButton.SetButtonState(eButtonState.NotSelected);    
+                    soloButton.SetButtonState(eButtonState.Selected); 
                 }
                 else
                 {
-                    arcadeButton.SetButtonState(ButtonObj.eButtonState.Selected);    
-                    jamButton.SetButtonState(ButtonObj.eButtonState.NotSelected); 
+                    arcadeButton.SetButtonState(eButtonState.Selected);    
+                    jamButton.SetButtonState(eButtonState.NotSelected); 
                 }
 
                 audioManager.PlayMenuMove();
@@ -258,13 +266,13 @@ namespace ABand
                 // solo back to arcade.
                 if (selectedItem == 0)
                 {
-                    jamButton.SetButtonState(ButtonObj.eButtonState.Selected);
-                    arcadeButton.SetButtonState(ButtonObj.eButtonState.NotSelected);
+                    jamButton.SetButtonState(eButtonState.Selected);
+                    arcadeButton.SetButtonState(eButtonState.NotSelected);
                 }
                 else
                 {
-                    soloButton.SetButtonState(ButtonObj.eButtonState.NotSelected);
-                    arcadeButton.SetButtonState(ButtonObj.eButtonState.Selected); 
+                    soloButton.SetButtonState(eButtonState.NotSelected);
+                    arcadeButton.SetButtonState(eButtonState.Selected); 
                 }
 
                 audioManager.PlayMenuMove();
@@ -279,18 +287,18 @@ namespace ABand
 
                     if (isArcadeActive)
                     {
-                        jamButton.SetButtonState(ButtonObj.eButtonState.FadeOut);
-                        soloButton.SetButtonState(ButtonObj.eButtonState.FadeOut);
+                        jamButton.SetButtonState(eButtonState.FadeOut);
+                        soloButton.SetButtonState(eButtonState.FadeOut);
                     }
                     else if (isJamActive)
                     {
-                        arcadeButton.SetButtonState(ButtonObj.eButtonState.FadeOut);
-                        soloButton.SetButtonState(ButtonObj.eButtonState.FadeOut);
+                        arcadeButton.SetButtonState(eButtonState.FadeOut);
+                        soloButton.SetButtonState(eButtonState.FadeOut);
                     }
                     else
                     {
-                        arcadeButton.SetButtonState(ButtonObj.eButtonState.FadeOut);
-                        jamButton.SetButtonState(ButtonObj.eButtonState.FadeOut);
+                        arcadeButton.SetButtonState(eButtonState.FadeOut);
+                        jamButton.SetButtonState(eButtonState.FadeOut);
                         
                         isSoloActive = true; 
                     }
@@ -326,22 +334,22 @@ namespace ABand
         /// <summary>
         /// When arcade is deselected from outside, selection returns to arcade's index 1.
         /// </summary>
-        public void ChangeArcadeButtonState(ButtonObj.eButtonState state)
+        public void ChangeArcadeButtonState(eButtonState state)
         {
             arcadeButton.SetButtonState(state);
 
-            if (state == ButtonObj.eButtonState.NotSelected)
+            if (state == eButtonState.NotSelected)
             {
                 selectedItem = 1;
             }
         }
 
-        public void ChangeJamButtonState(ButtonObj.eButtonState state)
+        public void ChangeJamButtonState(eButtonState state)
         {
             jamButton.SetButtonState(state); 
         }
 
-        public void ChangeSoloButtonState(ButtonObj.eButtonState state)
+        public void ChangeSoloButtonState(eButtonState state)
         {
             soloButton.SetButtonState(state); 
         }
@@ -354,9 +362,9 @@ namespace ABand
         {
             selectedItem = 1;
 
-            arcadeButton.SetButtonState(ButtonObj.eButtonState.Selected); 
-            jamButton.SetButtonState(ButtonObj.eButtonState.NotSelected);
-            soloButton.SetButtonState(ButtonObj.eButtonState.NotSelected); 
+            arcadeButton.SetButtonState(eButtonState.Selected); 
+            jamButton.SetButtonState(eButtonState.NotSelected);
+            soloButton.SetButtonState(eButtonState.NotSelected); 
         
             isArcadeActive = false; 
             isJamActive = false;

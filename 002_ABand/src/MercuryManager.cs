@@ -11,7 +11,7 @@ namespace ABand
 	{
 		/// <summary>
 		/// One loaded effect per eParticleEffects value, indexed by the enum's integer value up to
-		/// Max.
+		/// Count.
 		/// </summary>
 		private readonly ParticleEffect[] particleEffect;
 		private readonly Renderer particleRenderer;
@@ -23,7 +23,7 @@ namespace ABand
 
 		public MercuryManager(GraphicsDeviceManager graphics)
 		{
-			particleEffect = new ParticleEffect[(int) eParticleEffects.Max];
+			particleEffect = new ParticleEffect[(int) eParticleEffects.Count];
 			particleRenderer = new SpriteBatchRenderer {GraphicsDeviceService = graphics};
 		}
 
@@ -38,21 +38,21 @@ namespace ABand
 			Texture2D cloud		= content.Load<Texture2D>(@"Content\Textures\HDReady\Particles\Cloud001");
 			Texture2D particle2 = content.Load<Texture2D>(@"Content\Textures\HDReady\Particles\Particle005");
 			
-			particleEffect[(int) eParticleEffects.IntroEffect]				= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\Intro");
-			particleEffect[(int) eParticleEffects.RecordSparklesLeft]		= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\RecordSparkles");
-			// Left and right record sparkles load the same asset but are stored as separate
+			particleEffect[(int) eParticleEffects.Intro]				= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\Intro");
+			particleEffect[(int) eParticleEffects.RecordSparkles]		= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\RecordSparkles");
+			// The record and light sparkles load the same asset but are stored as separate
 			// entries, so each can be triggered at its own position.
-			particleEffect[(int) eParticleEffects.RecordSparklesRight]		= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\RecordSparkles");
+			particleEffect[(int) eParticleEffects.LightSparkles]		= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\RecordSparkles");
 			particleEffect[(int) eParticleEffects.MenuArcade]				= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\MenuArcade");
-			particleEffect[(int) eParticleEffects.MenuStage]				= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\MenuStage");
-			particleEffect[(int) eParticleEffects.DrumkitSelectionRain]		= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\Rain");
-			particleEffect[(int) eParticleEffects.DrumkitSelectionSparkles]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\DrumkitSelection");
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectRed]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadeRed");
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectGreen]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadeGreen"); 
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectYellow]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadeYellow");
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectOrange]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadeOrange");
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectBlue]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadeBlue");
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectPurple] = content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadePurple");
+			particleEffect[(int) eParticleEffects.MenuStageBeam]				= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\MenuStage");
+			particleEffect[(int) eParticleEffects.Rain]		= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\Rain");
+			particleEffect[(int) eParticleEffects.DrumkitSelection]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\DrumkitSelection");
+			particleEffect[(int) eParticleEffects.ArcadeRed]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadeRed");
+			particleEffect[(int) eParticleEffects.ArcadeGreen]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadeGreen"); 
+			particleEffect[(int) eParticleEffects.ArcadeYellow]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadeYellow");
+			particleEffect[(int) eParticleEffects.ArcadeOrange]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadeOrange");
+			particleEffect[(int) eParticleEffects.ArcadeBlue]	= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadeBlue");
+			particleEffect[(int) eParticleEffects.ArcadePurple] = content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\ArcadePurple");
 			particleEffect[(int) eParticleEffects.SoloGreen]				= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\SoloGreen");
 			particleEffect[(int) eParticleEffects.SoloRed]					= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\SoloRed");
 			particleEffect[(int) eParticleEffects.SoloYellow]				= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\SoloYellow");
@@ -62,26 +62,26 @@ namespace ABand
 
 			// The number in brackets picks an emitter inside the effect; those emitters must exist
 			// in the loaded asset, or the index fails.
-			particleEffect[(int) eParticleEffects.IntroEffect][0].ParticleTexture					= cloud;
-			particleEffect[(int) eParticleEffects.IntroEffect][1].ParticleTexture					= particle2;
-			particleEffect[(int) eParticleEffects.IntroEffect][2].ParticleTexture					= flame;
-			particleEffect[(int) eParticleEffects.IntroEffect][3].ParticleTexture					= flame;
-			particleEffect[(int) eParticleEffects.RecordSparklesLeft][0].ParticleTexture			= particle;
-			particleEffect[(int) eParticleEffects.RecordSparklesLeft][1].ParticleTexture			= particle;
-			particleEffect[(int) eParticleEffects.RecordSparklesRight][0].ParticleTexture			= particle;
-			particleEffect[(int) eParticleEffects.RecordSparklesRight][1].ParticleTexture			= particle;
+			particleEffect[(int) eParticleEffects.Intro][0].ParticleTexture					= cloud;
+			particleEffect[(int) eParticleEffects.Intro][1].ParticleTexture					= particle2;
+			particleEffect[(int) eParticleEffects.Intro][2].ParticleTexture					= flame;
+			particleEffect[(int) eParticleEffects.Intro][3].ParticleTexture					= flame;
+			particleEffect[(int) eParticleEffects.RecordSparkles][0].ParticleTexture			= particle;
+			particleEffect[(int) eParticleEffects.RecordSparkles][1].ParticleTexture			= particle;
+			particleEffect[(int) eParticleEffects.LightSparkles][0].ParticleTexture			= particle;
+			particleEffect[(int) eParticleEffects.LightSparkles][1].ParticleTexture			= particle;
 			particleEffect[(int) eParticleEffects.MenuArcade][0].ParticleTexture					= lensflare;
-			particleEffect[(int) eParticleEffects.MenuStage][0].ParticleTexture					= lensflare; 
-			particleEffect[(int) eParticleEffects.DrumkitSelectionRain][0].ParticleTexture			= rain;
-			particleEffect[(int) eParticleEffects.DrumkitSelectionSparkles][0].ParticleTexture		= star;
-			particleEffect[(int) eParticleEffects.DrumkitSelectionSparkles][1].ParticleTexture		= beam;
-			particleEffect[(int) eParticleEffects.DrumkitSelectionSparkles][2].ParticleTexture		= beam;
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectRed][0].ParticleTexture		= lensflare;
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectGreen][0].ParticleTexture		= lensflare; 
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectYellow][0].ParticleTexture		= lensflare;
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectOrange][0].ParticleTexture		= lensflare;
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectBlue][0].ParticleTexture		= lensflare;
-			particleEffect[(int) eParticleEffects.ArcadeSingleEffectPurple][0].ParticleTexture		= lensflare;
+			particleEffect[(int) eParticleEffects.MenuStageBeam][0].ParticleTexture					= lensflare; 
+			particleEffect[(int) eParticleEffects.Rain][0].ParticleTexture			= rain;
+			particleEffect[(int) eParticleEffects.DrumkitSelection][0].ParticleTexture		= star;
+			particleEffect[(int) eParticleEffects.DrumkitSelection][1].ParticleTexture		= beam;
+			particleEffect[(int) eParticleEffects.DrumkitSelection][2].ParticleTexture		= beam;
+			particleEffect[(int) eParticleEffects.ArcadeRed][0].ParticleTexture		= lensflare;
+			particleEffect[(int) eParticleEffects.ArcadeGreen][0].ParticleTexture		= lensflare; 
+			particleEffect[(int) eParticleEffects.ArcadeYellow][0].ParticleTexture		= lensflare;
+			particleEffect[(int) eParticleEffects.ArcadeOrange][0].ParticleTexture		= lensflare;
+			particleEffect[(int) eParticleEffects.ArcadeBlue][0].ParticleTexture		= lensflare;
+			particleEffect[(int) eParticleEffects.ArcadePurple][0].ParticleTexture		= lensflare;
 			particleEffect[(int) eParticleEffects.SoloGreen][0].ParticleTexture					= flame;
 			particleEffect[(int) eParticleEffects.SoloGreen][1].ParticleTexture					= flame;
 			particleEffect[(int) eParticleEffects.SoloRed][0].ParticleTexture						= flame;
@@ -95,9 +95,9 @@ namespace ABand
 			particleEffect[(int) eParticleEffects.SoloPurple][0].ParticleTexture					= flame;
 			particleEffect[(int) eParticleEffects.SoloPurple][1].ParticleTexture					= flame;
 
-			// Every slot up to Max must have been loaded above; an enum value added without a load
+			// Every slot up to Count must have been loaded above; an enum value added without a load
 			// here leaves a null entry, and Initialise fails on it.
-			for (int itr = 0; itr < (int) eParticleEffects.Max; itr++)
+			for (int itr = 0; itr < (int) eParticleEffects.Count; itr++)
 				particleEffect[itr].Initialise();
 
 			particleRenderer.LoadContent(content);

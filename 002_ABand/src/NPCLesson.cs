@@ -32,7 +32,7 @@ namespace ABand
             
             // Rest means no element is due at this time, so soundIndex only moves on when a note
             // sounds.
-            if (inputIns.instrument1 != (int)eInstruments.Rest) 
+            if (inputIns.instrument1 != (int)eInstruments.None) 
             {
                 lessons.SetMoveState(soundIndex, false);
                 drums.PlayInstrumentSchool((eInstruments)inputIns.instrument1, gameTime);

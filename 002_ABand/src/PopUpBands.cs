@@ -133,7 +133,7 @@ namespace ABand
         public override void Update(GameTime gameTimeIn)
         {
             // 1. Transiciones
-            if (windowState == eWindowState.int_in)
+            if (windowState == eWindowState.Starting)
             {
                 state = eState.intro;
                 InitIntro();

@@ -26,10 +26,10 @@ namespace ABand
 
         // Attributes
         private readonly MenuCredits menuCredits;
-        private Vector2 posDev1 = Common.MC_DEV_SELRELIA;
-        private Vector2 posDev2 = Common.MC_DEV_SELTEVIK;
-        private Vector2 posDev3 = Common.MC_DEV_VELNEFEN;
-        private Vector2 posDev4 = Common.MC_DEV_IXROTRA;
+        private Vector2 posDev1 = Common.MC_DEV_ALEX;
+        private Vector2 posDev2 = Common.MC_DEV_MIGUEL;
+        private Vector2 posDev3 = Common.MC_DEV_ANDY;
+        private Vector2 posDev4 = Common.MC_DEV_PABLO;
         private readonly FloatDamper damper1;
         private readonly FloatDamper damper2;
         private readonly FloatDamper damper3;
@@ -54,7 +54,7 @@ namespace ABand
         {
             // While the window is not Completed, the slide-in cascade runs. Once it is Completed,
             // everything is reset so the next opening starts off-screen.
-            if (windowState != eMenuWinState.Completed) // Animate
+            if (windowState != eWindowState.Ending) // Animate
             {
                 // Increment == Position
                 float elap = (float)gameTimeIn.ElapsedGameTime.TotalMilliseconds / 1000.0f;
@@ -67,11 +67,11 @@ namespace ABand
                     var audioManager = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
                     audioManager.PlayFX(eFXSound.Sliding);
                 }
-                damper1.targetValue = MoreMathHelper.ClampMax(damper1.targetValue + increment, Common.MC_DEV_SELRELIA.Y);
+                damper1.targetValue = MoreMathHelper.ClampMax(damper1.targetValue + increment, Common.MC_DEV_ALEX.Y);
                 damper1.Update(elap);
                 // A portrait within 0.2 pixels of its resting Y snaps onto it, so it always ends
                 // exactly at the constant.
-                posDev1.Y = damper1.CurrentValue > (Common.MC_DEV_SELRELIA.Y - 0.2f) ? Common.MC_DEV_SELRELIA.Y : damper1.CurrentValue;
+                posDev1.Y = damper1.CurrentValue > (Common.MC_DEV_ALEX.Y - 0.2f) ? Common.MC_DEV_ALEX.Y : damper1.CurrentValue;
                 // The next portrait starts only after this one passes Y 100. This chaining gives
                 // the one-after-another entrance.
                 if (posDev1.Y > MIDDLE_POS)
@@ -81,9 +81,9 @@ namespace ABand
                         var audioManager = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
                         audioManager.PlayFX(eFXSound.Sliding);
                     }
-                    damper2.targetValue = MoreMathHelper.ClampMax(damper2.targetValue + increment, Common.MC_DEV_SELTEVIK.Y);
+                    damper2.targetValue = MoreMathHelper.ClampMax(damper2.targetValue + increment, Common.MC_DEV_MIGUEL.Y);
                     damper2.Update(elap);
-                    posDev2.Y = damper2.CurrentValue > (Common.MC_DEV_SELTEVIK.Y - 0.2f) ? Common.MC_DEV_SELTEVIK.Y : damper2.CurrentValue;
+                    posDev2.Y = damper2.CurrentValue > (Common.MC_DEV_MIGUEL.Y - 0.2f) ? Common.MC_DEV_MIGUEL.Y : damper2.CurrentValue;
                 }
                 if (posDev2.Y > MIDDLE_POS)
                 {
@@ -92,9 +92,9 @@ namespace ABand
                         var audioManager = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
                         audioManager.PlayFX(eFXSound.Sliding);
                     }
-                    damper3.targetValue = MoreMathHelper.ClampMax(damper3.targetValue + increment, Common.MC_DEV_VELNEFEN.Y);
+                    damper3.targetValue = MoreMathHelper.ClampMax(damper3.targetValue + increment, Common.MC_DEV_ANDY.Y);
                     damper3.Update(elap);
-                    posDev3.Y = damper3.CurrentValue > (Common.MC_DEV_VELNEFEN.Y - 0.2f) ? Common.MC_DEV_VELNEFEN.Y : damper3.CurrentValue;
+                    posDev3.Y = damper3.CurrentValue > (Common.MC_DEV_ANDY.Y - 0.2f) ? Common.MC_DEV_ANDY.Y : damper3.CurrentValue;
                 }
                 if (posDev3.Y > MIDDLE_POS)
                 {
@@ -103,9 +103,9 @@ namespace ABand
                         var audioManager = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
                         audioManager.PlayFX(eFXSound.Sliding);
                     }
-                    damper4.targetValue = MoreMathHelper.ClampMax(damper4.targetValue + increment, Common.MC_DEV_IXROTRA.Y);
+                    damper4.targetValue = MoreMathHelper.ClampMax(damper4.targetValue + increment, Common.MC_DEV_PABLO.Y);
                     damper4.Update(elap);
-                    posDev4.Y = damper4.CurrentValue > (Common.MC_DEV_IXROTRA.Y - 0.2f) ? Common.MC_DEV_IXROTRA.Y : damper4.CurrentValue;
+                    posDev4.Y = damper4.CurrentValue > (Common.MC_DEV_PABLO.Y - 0.2f) ? Common.MC_DEV_PABLO.Y : damper4.CurrentValue;
                 }
             }
             else

@@ -71,7 +71,7 @@ namespace ABand
 		#region Update
 		public override void Update(GameTime gameTimeIn)
 		{
-			if (this.windowState == eWindowState.appearing)
+			if (this.windowState == eWindowState.Starting)
 			{
 				// Runs on every appearing frame, so the buttons fade in and the selected kit is
 				// re-read from the profile each time the pop-up opens.
@@ -443,7 +443,7 @@ namespace ABand
 				IAudioManagerService audioService = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
 				// Fades the menu music while testing so the drum hits can be heard, and brings it
 				// back afterwards.
-				audioService.SetPlaylistState(isTestMode ? ePlaylistState.testModeFading : ePlaylistState.testModeUnfading);
+				audioService.SetPlaylistState(isTestMode ? ePlaylistState.Mute : ePlaylistState.Resume);
 				audioService.PlayFX(eFXSound.Stamp);
 				
 				instrPlayed = false;
@@ -625,12 +625,12 @@ namespace ABand
 				this.spriteBatch.Draw(this.spriteSheet.GetSingleTexture, icoPos, spriteSheet.GetSpritePosition(31), Color.White, 0f, Common.MG_ICO_DRUM_ORIGEN, (instrIndex == 2) ? instrScale : 1f, SpriteEffects.None, 0);
 				// On kit 1 the labels for rows 2 and 3 come from the instrument stored in the
 				// profile, so they change after an X swap.
-				game.DrawString14(spriteBatch, eAlignment.Centre, (profileService.GetRBInstrument(eInstruments.TomTom) == eInstruments.TomTom) ? Strings.INSTR_TomTom : Strings.INSTR_Cymbal2, intrListPos, 0f, ((instrIndex == 2) && !isTestMode) ? Common.M_COLOR_ORANGE : textColor);
+				game.DrawString14(spriteBatch, eAlignment.Centre, ((eInstruments)profileService.GetRBInstrument(eInstruments.TomTom) == eInstruments.TomTom) ? Strings.INSTR_TomTom : Strings.INSTR_Cymbal2, intrListPos, 0f, ((instrIndex == 2) && !isTestMode) ? Common.M_COLOR_ORANGE : textColor);
 				icoPos.Y += 30f;
 				intrListPos.Y += 30f;
 
 				this.spriteBatch.Draw(this.spriteSheet.GetSingleTexture, icoPos, spriteSheet.GetSpritePosition(32), Color.White, 0f, Common.MG_ICO_DRUM_ORIGEN, (instrIndex == 3) ? instrScale : 1f, SpriteEffects.None, 0);
-				game.DrawString14(spriteBatch, eAlignment.Centre, (profileService.GetRBInstrument(eInstruments.Snare2) == eInstruments.Snare2) ? Strings.INSTR_Snare2 : Strings.INSTR_TomTom, intrListPos, 0f, ((instrIndex == 3) && !isTestMode) ? Common.M_COLOR_ORANGE : textColor);
+				game.DrawString14(spriteBatch, eAlignment.Centre, ((eInstruments)profileService.GetRBInstrument(eInstruments.Snare2) == eInstruments.Snare2) ? Strings.INSTR_Snare2 : Strings.INSTR_TomTom, intrListPos, 0f, ((instrIndex == 3) && !isTestMode) ? Common.M_COLOR_ORANGE : textColor);
 				icoPos.Y += 30f;
 				intrListPos.Y += 30f;
 
@@ -702,7 +702,7 @@ namespace ABand
 				case 2:
 				case 3:
 					IProfileService profileService = (IProfileService)game.Services.GetService(typeof(IProfileService));
-					return profileService.GetRBInstrument((instrIndex == 2) ? eInstruments.TomTom : eInstruments.Snare2);
+					return (eInstruments)profileService.GetRBInstrument((instrIndex == 2) ? eInstruments.TomTom : eInstruments.Snare2);
 				case 4:
 				default:
 					return eInstruments.Bass;

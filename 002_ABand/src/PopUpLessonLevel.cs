@@ -6,6 +6,17 @@ using Microsoft.Xna.Framework.Graphics;
 namespace ABand
 {
 	/// <summary>
+	/// Sprite indices of the school sheet used by the lesson grid; each FirstImage starts a run
+	/// offset by the lesson state and the lesson position.
+	/// </summary>
+	public enum eLesson
+	{
+		BoxBlackBorder = 60, BoxLocked = 61, LogoFirstImage = 62,
+		NumberFirstImage = 70, NumberFirstImageCompleted = 90, NumberFirstImageHard = 110,
+		NumberFirstImageHardComplete = 130, NumberFirstImageHardCompleted = 150,
+	}
+
+	/// <summary>
 	/// Lesson grid for one difficulty level, laid out as 3 rows of 3 logos. Moving right off the
 	/// last column or left off the first column asks the parent pop-up to switch level.
 	/// </summary>
@@ -33,7 +44,7 @@ namespace ABand
 		/// index.
 		/// </summary>
 		public PopUpLessonLevel(Game1 game, PopUpLessons popUp, string[] beatNames, int levelIn)
-			: base(game, (int)eTypeMenu.LessonsSelectLevel)
+			: base(game, 45)
 		{
 			popUpLesson = popUp;
 			beatList = beatNames;

@@ -209,7 +209,7 @@ namespace ABand
         {
             // On opening, the damper is zeroed so the slide always starts from the resting
             // position, and trial mode is refreshed before the player can buy.
-            if (windowState == eWindowState.Beginning)
+            if (windowState == eWindowState.Starting)
             {
                 IAudioManagerService audioService =
                     (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));

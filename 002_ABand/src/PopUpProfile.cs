@@ -350,7 +350,7 @@ namespace ABand
 			array[1] = profileService.GetNumUnlockedBadges();
 			array[2] = "/";
 			array[3] = 6;
-			this.game.DrawString14(this.spriteBatch, eAlignment.Auto, String.Concat(array), CommonText.MG_P_BADGES, 0f, Common.M_COLOR_LIGHTGRAY);
+			this.game.DrawString14(this.spriteBatch, eAlignment.Left, String.Concat(array), CommonText.MG_P_BADGES, 0f, Common.M_COLOR_LIGHTGRAY);
 			if (this.badges[0])
 			{
 				this.spriteBatch.Draw(this.spriteSheet.GetSingleTexture, Common.MG_BADGE_ARCADE, new Rectangle?(this.spriteSheet.GetSpritePosition(17)), Color.White, 0f, Common.MG_BADGE_ORIGEN, (this.currentBadge == 0) ? this.badgeSize : 1f, SpriteEffects.None, 1f);

@@ -68,7 +68,7 @@ namespace ABand
 		#region Constructoras
 
 		public PopUpSave(Game1 game, MenuRecordStudio menu)
-			: base(game, (int)eTypeMenu.SaveRecord)
+			: base(game, 22)
 		{
 			menuRecord = menu;
 			playList = new MenuMultipleList(game,

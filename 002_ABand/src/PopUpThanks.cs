@@ -6,6 +6,14 @@ using Microsoft.Xna.Framework.Input;
 namespace ABand
 {
     /// <summary>
+    /// Sprite indices of the credits message boxes.
+    /// </summary>
+    public enum MenuResources
+    {
+        MENU_MSGBOX, MENU_TEXTBOX,
+    }
+
+    /// <summary>
     /// Credits pop-up that shows three fixed pages of names, moved through with the controller and
     /// returned from to the credits menu.
     /// </summary>
@@ -51,7 +59,7 @@ namespace ABand
             {
                 // Every time the pop-up opens it starts again on page 1 with the next button
                 // selected, whatever page was shown before.
-                case eWindowState.Opening:
+                case eWindowState.Starting:
 
                     // Reset this at pop-up opening
                     currentElem = 1;

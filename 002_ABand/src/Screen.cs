@@ -9,6 +9,17 @@ namespace ABand
     #endregion
 
     /// <summary>
+    /// Sprite indices of the stage screen sheet.
+    /// </summary>
+    public enum SpriteIndex
+    {
+        StageLight, StageLightRehearsal, ScreenTile,
+        Stairs1, Stairs1Day, Stairs1Night, Stairs1Chapter,
+        Stairs2, Stairs2Cub, Stairs2Night, Stairs2DayChapter,
+        Stairs3Day, Stairs3Night, Stairs3DayGreenScreenChapter, Stairs3DayGreenScreenReprised,
+    }
+
+    /// <summary>
     /// Big 2D Tile Screen with all sort of interesting game effects
     /// </summary>
     public class Screen

@@ -49,7 +49,7 @@ namespace ABand
         /// <param name="position">Initial position of the object (center point)</param>
         /// <param name="fadeSpeed">Speed of the fading</param>
         /// <param name="textureIndex">Index of the texture in the texture list</param>
-        public TempDrawableObj(Vector2 position, float fadeSpeed, int textureIndex)
+        public TempDrawableObj(Vector2 position, float fadeSpeed, int textureIndex = 0)
         {
             this.position = position;
             positionIni = position;

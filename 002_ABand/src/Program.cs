@@ -1,0 +1,13 @@
+namespace ABand
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            using( var game = new Game1() )
+            {
+                game.Run();
+            }
+        }
+    }
+}
