@@ -1,0 +1,65 @@
+using System;
+using System.Collections;
+using System.IO;
+using ABand;
+using Pad = VirtualPad.VirtualPad;
+
+namespace ABand.Tests
+{
+    /// <summary>
+    /// Runs the game as the program does, with the controller stand-in playing a script; the
+    /// game exits when the script ends.
+    /// </summary>
+    internal static class GameDriver
+    {
+        public static string NewStorage()
+        {
+            string dir = Path.Combine( Path.GetTempPath(), "aband-tests", Guid.NewGuid().ToString( "N" ) );
+            Directory.CreateDirectory( dir );
+            return dir;
+        }
+
+        public static void Play( string storage, Func<Game1, Pad, IEnumerable> script )
+        {
+            Environment.SetEnvironmentVariable( "ABAND_STORAGE_DIR", storage );
+            using( var game = new Game1() )
+            {
+                game.Components.Add( new Pad( game, pad => Then( script( game, pad ), game ) ) );
+                game.Run();
+            }
+        }
+
+        private static IEnumerable Then( IEnumerable script, Game1 game )
+        {
+            foreach( object frame in script ) yield return frame;
+            game.Exit();
+        }
+
+        public static IEnumerable Until( Func<bool> condition, double seconds, string what )
+        {
+            for( int frame = 0; !condition(); frame++ )
+            {
+                if( frame > seconds * 60 ) throw new TimeoutException( what );
+                yield return null;
+            }
+        }
+
+        /// <summary>
+        /// From the splash to the main menu, choosing the kit when the profile has none.
+        /// </summary>
+        public static IEnumerable ToMainMenu( Game1 game, Pad pad )
+        {
+            foreach( object f in Until( () => game.gameState == eGameState.MenuFrontEnd, 30, "front end" ) ) yield return f;
+            foreach( object f in Pad.Wait( 2 ) ) yield return f;
+            foreach( object f in pad.Press( "Start" ) ) yield return f;
+            foreach( object f in Until( () => game.gameState == eGameState.MenuDrumSelect || game.gameState == eGameState.MenuMain, 20, "kit choice or main menu" ) ) yield return f;
+            if( game.gameState == eGameState.MenuDrumSelect )
+            {
+                foreach( object f in Pad.Wait( 2 ) ) yield return f;
+                foreach( object f in pad.Press( "A" ) ) yield return f;
+            }
+            foreach( object f in Until( () => game.gameState == eGameState.MenuMain, 20, "main menu" ) ) yield return f;
+            foreach( object f in Pad.Wait( 2 ) ) yield return f;
+        }
+    }
+}
