@@ -527,10 +527,10 @@ namespace ABand
         /// <returns>The selected sound for said instrument.</returns>
         public int GetSoundSelectedFromInstrument(eInstruments instrument)
         {
-            // On a Rock Band kit every instrument but Snare1 is looked up through rbConfiguration,
+            // On a Rock Band kit every instrument but Cymbal1 is looked up through rbConfiguration,
             // which is indexed from instrument minus one; other kits use the instrument value
             // directly.
-            int id = (profile.drumKit == (int)eDrumkitType.RB) && (instrument != eInstruments.Snare1) ? profile.rbConfiguration[(int)instrument - 1] : (int)instrument;
+            int id = (profile.drumKit == (int)eDrumkitType.RB) && (instrument != eInstruments.Cymbal1) ? profile.rbConfiguration[(int)instrument - 1] : (int)instrument;
             return profile.soundsSelected[id];
         }
 
@@ -541,7 +541,7 @@ namespace ABand
         /// <param name="sound">The sound selected.</param>
         public void SetSoundSelected(eInstruments instrument, int sound)
         {
-            int id = (profile.drumKit == (int)eDrumkitType.RB) && (instrument != eInstruments.Snare1) ? profile.rbConfiguration[(int)instrument - 1] : (int)instrument;
+            int id = (profile.drumKit == (int)eDrumkitType.RB) && (instrument != eInstruments.Cymbal1) ? profile.rbConfiguration[(int)instrument - 1] : (int)instrument;
             profile.soundsSelected[id] = sound;
         }
 
@@ -552,7 +552,7 @@ namespace ABand
         /// <returns>The sound id.</returns>
         public int GetRBInstrument(eInstruments instrument)
         {
-            return instrument == eInstruments.Snare1 ? profile.rbConfiguration[0] : profile.rbConfiguration[(int)instrument - 1];
+            return instrument == eInstruments.Cymbal1 ? profile.rbConfiguration[0] : profile.rbConfiguration[(int)instrument - 1];
         }
 
         /// <summary>

@@ -57,7 +57,8 @@ namespace ABand
 
             instrInput = drums.Update(gameTime);           
 
-            switch(beat.IsElementCorrect(degreeTime, instrInput.instrument1, instrInput.instrument2, instrInput.instrument3, soundIndex, drumkit))
+            // After the last move of the last beat there is nothing left to check until the degree ends.
+            switch(soundIndex < beat.GetNumMoves ? beat.IsElementCorrect(degreeTime, instrInput.instrument1, instrInput.instrument2, instrInput.instrument3, soundIndex, drumkit) : (int)eMoveResult.None)
             {
                    
                 case ((int)eMoveResult.Perfect):

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 
 namespace VirtualPad
 {
@@ -16,11 +17,18 @@ namespace VirtualPad
         [DllImport( SDL )] private static extern int SDL_JoystickAttachVirtual( int type, int naxes, int nbuttons, int nhats );
         [DllImport( SDL )] private static extern IntPtr SDL_JoystickOpen( int deviceIndex );
         [DllImport( SDL )] private static extern int SDL_JoystickSetVirtualButton( IntPtr joystick, int button, byte value );
+        [DllImport( SDL )] private static extern void SDL_JoystickUpdate();
 
         private static readonly Dictionary<string, int> buttons = new Dictionary<string, int>( StringComparer.OrdinalIgnoreCase )
         {
             { "A", 0 }, { "B", 1 }, { "X", 2 }, { "Y", 3 }, { "Back", 4 }, { "Guide", 5 }, { "Start", 6 },
             { "LB", 9 }, { "RB", 10 }, { "Up", 11 }, { "Down", 12 }, { "Left", 13 }, { "Right", 14 },
+        };
+
+        private static readonly Buttons[] seen =
+        {
+            Buttons.A, Buttons.B, Buttons.X, Buttons.Y, Buttons.Back, Buttons.BigButton, Buttons.Start, 0, 0,
+            Buttons.LeftShoulder, Buttons.RightShoulder, Buttons.DPadUp, Buttons.DPadDown, Buttons.DPadLeft, Buttons.DPadRight,
         };
 
         private readonly IEnumerator script;
@@ -53,6 +61,8 @@ namespace VirtualPad
         public void Set( string button, bool down )
         {
             SDL_JoystickSetVirtualButton( joystick, buttons[button], (byte)( down ? 1 : 0 ) );
+            // Seen by the next read, even when a slow tick runs several updates between SDL's event pumps.
+            SDL_JoystickUpdate();
         }
 
         /// <summary>
@@ -61,9 +71,18 @@ namespace VirtualPad
         public IEnumerable Press( string button )
         {
             Set( button, true );
-            for( int i = 0; i < PRESS_FRAMES; i++ ) yield return null;
+            for( int i = 0; i < PRESS_FRAMES || ( !Seen( button, true ) && i < 120 ); i++ ) yield return null;
             Set( button, false );
-            for( int i = 0; i < PRESS_FRAMES; i++ ) yield return null;
+            for( int i = 0; i < PRESS_FRAMES || ( !Seen( button, false ) && i < 120 ); i++ ) yield return null;
+        }
+
+        /// <summary>
+        /// SDL shows a button change only when the game pumps events, once a frame drawn; a slow
+        /// game runs several updates per pump, so a press is held until the game sees it.
+        /// </summary>
+        private static bool Seen( string button, bool down )
+        {
+            return GamePad.GetState( PlayerIndex.One ).IsButtonDown( seen[buttons[button]] ) == down;
         }
 
         public static IEnumerable Wait( double seconds )

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Reflection;
+using Microsoft.Xna.Framework.Graphics;
 using ABand;
 using Pad = VirtualPad.VirtualPad;
 
@@ -27,6 +29,9 @@ namespace ABand.Tests
                 game.Components.Add( new Pad( game, pad => Then( script( game, pad ), game ) ) );
                 game.Run();
             }
+            // MonoGame DesktopGL deletes a disposed GL context only at the next game's start, after
+            // its display is gone, and that crashes (MonoGame issue 7353); the stale entry is dropped.
+            ( (IList)typeof( GraphicsDevice ).GetField( "_disposeContexts", BindingFlags.NonPublic | BindingFlags.Static ).GetValue( null ) ).Clear();
         }
 
         private static IEnumerable Then( IEnumerable script, Game1 game )

@@ -1,0 +1,56 @@
+using System.Collections;
+using Microsoft.Xna.Framework.GamerServices;
+using Xunit;
+using Pad = VirtualPad.VirtualPad;
+
+namespace ABand.Tests
+{
+    public class RestartTests
+    {
+        [Fact]
+        public void ProgressIsLoadedAfterARestart()
+        {
+            string storage = GameDriver.NewStorage();
+            eGameState reached = eGameState.Splash;
+            eDrumkitType kit = eDrumkitType.NotSelected;
+            int sound = -1;
+            Guide.SimulateTrialMode = false;
+            try
+            {
+                GameDriver.Play( storage, ( game, pad ) => First( game, pad ) );
+                GameDriver.Play( storage, ( game, pad ) => Second( game, pad ) );
+            }
+            finally
+            {
+                Guide.SimulateTrialMode = true;
+            }
+            IEnumerable First( Game1 game, Pad pad )
+            {
+                foreach( object f in GameDriver.Until( () => game.gameState == eGameState.MenuFrontEnd, 30, "front end" ) ) yield return f;
+                foreach( object f in Pad.Wait( 2 ) ) yield return f;
+                foreach( object f in pad.Press( "Start" ) ) yield return f;
+                foreach( object f in GameDriver.Until( () => game.gameState == eGameState.MenuDrumSelect, 20, "kit choice" ) ) yield return f;
+                foreach( object f in Pad.Wait( 2 ) ) yield return f;
+                foreach( string b in new[] { "Right", "A" } ) foreach( object f in pad.Press( b ) ) yield return f;
+                foreach( object f in GameDriver.Until( () => game.gameState == eGameState.MenuMain, 20, "main menu" ) ) yield return f;
+                foreach( object f in Pad.Wait( 2 ) ) yield return f;
+                foreach( object f in GarageTests.ChooseSnareSound( game, pad ) ) yield return f;
+                foreach( object f in GameDriver.Until( () => !game.IsStorageActive(), 10, "save" ) ) yield return f;
+            }
+            IEnumerable Second( Game1 game, Pad pad )
+            {
+                foreach( object f in GameDriver.Until( () => game.gameState == eGameState.MenuFrontEnd, 30, "front end" ) ) yield return f;
+                foreach( object f in Pad.Wait( 2 ) ) yield return f;
+                foreach( object f in pad.Press( "Start" ) ) yield return f;
+                foreach( object f in GameDriver.Until( () => game.gameState == eGameState.MenuDrumSelect || game.gameState == eGameState.MenuMain, 20, "kit choice or main menu" ) ) yield return f;
+                reached = game.gameState;
+                var profile = (GC_Profile)game.Services.GetService( typeof( IProfileService ) );
+                kit = profile.GetDrumKit();
+                sound = profile.GetSoundSelectedFromInstrument( eInstruments.Snare1 );
+            }
+            Assert.Equal( eGameState.MenuMain, reached );
+            Assert.Equal( eDrumkitType.RB, kit );
+            Assert.Equal( 1, sound );
+        }
+    }
+}
