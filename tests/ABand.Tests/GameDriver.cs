@@ -21,7 +21,20 @@ namespace ABand.Tests
             return dir;
         }
 
+        /// <summary>
+        /// Several games run one after another in the test process: MonoGame (DesktopGL) would delete
+        /// the last game's GL context during the next game (a crash), and the last game's sounds,
+        /// finalized late, would delete the next game's OpenAL buffers of the same ids.
+        /// </summary>
         public static void Play( string storage, Func<Game1, Pad, IEnumerable> script )
+        {
+            Run( storage, script );
+            ( (IList)typeof( GraphicsDevice ).GetField( "_disposeContexts", BindingFlags.Static | BindingFlags.NonPublic ).GetValue( null ) ).Clear();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        private static void Run( string storage, Func<Game1, Pad, IEnumerable> script )
         {
             Environment.SetEnvironmentVariable( "ABAND_STORAGE_DIR", storage );
             using( var game = new Game1() )
@@ -29,9 +42,6 @@ namespace ABand.Tests
                 game.Components.Add( new Pad( game, pad => Then( script( game, pad ), game ) ) );
                 game.Run();
             }
-            // MonoGame DesktopGL deletes a disposed GL context only at the next game's start, after
-            // its display is gone, and that crashes (MonoGame issue 7353); the stale entry is dropped.
-            ( (IList)typeof( GraphicsDevice ).GetField( "_disposeContexts", BindingFlags.NonPublic | BindingFlags.Static ).GetValue( null ) ).Clear();
         }
 
         private static IEnumerable Then( IEnumerable script, Game1 game )
