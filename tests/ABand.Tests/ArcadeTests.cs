@@ -7,6 +7,7 @@ using System.Reflection;
 using ContentBeat;
 using Microsoft.Xna.Framework;
 using Xunit;
+using static ABand.Tests.GameDriver;
 using Pad = VirtualPad.VirtualPad;
 
 namespace ABand.Tests
@@ -15,16 +16,6 @@ namespace ABand.Tests
     {
         // Pad button per eInstruments value.
         static readonly string[] pads = { "Y", "RB", "B", "A", "X", "LB" };
-
-        internal static object Field( object o, string name )
-        {
-            for( Type t = o.GetType(); t != null; t = t.BaseType )
-            {
-                FieldInfo f = t.GetField( name, BindingFlags.NonPublic | BindingFlags.Instance );
-                if( f != null ) return f.GetValue( o );
-            }
-            throw new MissingFieldException( name );
-        }
 
         internal static object Arcade( Game1 game ) => Field( game, "gameArcade" );
         internal static eGameplayState State( Game1 game ) => (eGameplayState)Field( Arcade( game ), "state" );
@@ -103,9 +94,7 @@ namespace ABand.Tests
             eMedalType medal = eMedalType.notPlay;
             eGameplayState mode = eGameplayState.Intro;
             // The profile is written only outside trial.
-            Microsoft.Xna.Framework.GamerServices.Guide.SimulateTrialMode = false;
-            try { GameDriver.Play( storage, Script ); }
-            finally { Microsoft.Xna.Framework.GamerServices.Guide.SimulateTrialMode = true; }
+            GameDriver.PlayFullGame( storage, Script );
             IEnumerable Script( Game1 game, Pad pad )
             {
                 foreach( object f in ToArcade( game, pad, true ) ) yield return f;

@@ -8,16 +8,12 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using SpriteSheet;
 using Xunit;
+using static ABand.Tests.GameDriver;
 
 namespace ABand.Tests
 {
     public class ContentTests
     {
-        private static object Field( object owner, string name )
-        {
-            return owner.GetType().GetField( name, BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( owner );
-        }
-
         /// <summary>
         /// One game run: what the game loaded in LoadContent is taken again from its ContentManager.
         /// </summary>

@@ -29,10 +29,10 @@ namespace ABand.Tests
                     foreach( object f in pad.Press( "A" ) ) yield return f;
                     // The bands pop-up takes input only after its intro slide.
                     foreach( object f in Pad.Wait( i == 0 ? 4.5 : 2 ) ) yield return f;
-                    seen.Add( SoloTests.Field( menus, "activeMenu" ).GetType() );
+                    seen.Add( GameDriver.Field( menus, "activeMenu" ).GetType() );
                     foreach( object f in pad.Press( "B" ) ) yield return f;
                     foreach( object f in Pad.Wait( 1 ) ) yield return f;
-                    seen.Add( SoloTests.Field( menus, "activeMenu" ).GetType() );
+                    seen.Add( GameDriver.Field( menus, "activeMenu" ).GetType() );
                 }
             }
             Assert.Equal( eGameState.MenuCredits, reached );

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using ABand;
 using Pad = VirtualPad.VirtualPad;
@@ -42,6 +43,36 @@ namespace ABand.Tests
                 game.Components.Add( new Pad( game, pad => Then( script( game, pad ), game ) ) );
                 game.Run();
             }
+        }
+
+        /// <summary>
+        /// Record, Listen, Lessons and Degree are locked in trial, and the profile is saved only
+        /// outside it, so these runs are on the full game.
+        /// </summary>
+        public static void PlayFullGame( string storage, params Func<Game1, Pad, IEnumerable>[] scripts )
+        {
+            Guide.SimulateTrialMode = false;
+            try
+            {
+                foreach( var script in scripts ) Play( storage, script );
+            }
+            finally
+            {
+                Guide.SimulateTrialMode = true;
+            }
+        }
+
+        /// <summary>
+        /// A private field of the object or of its base classes.
+        /// </summary>
+        public static object Field( object o, string name )
+        {
+            for( Type t = o.GetType(); t != null; t = t.BaseType )
+            {
+                FieldInfo f = t.GetField( name, BindingFlags.NonPublic | BindingFlags.Instance );
+                if( f != null ) return f.GetValue( o );
+            }
+            throw new MissingFieldException( name );
         }
 
         private static IEnumerable Then( IEnumerable script, Game1 game )

@@ -34,7 +34,7 @@ namespace ABand.Tests
                 reached = game.gameState;
                 foreach( object f in Pad.Wait( 3.5 ) ) yield return f;
                 oneLoop = audio.HasPlayListOneSong();
-                cue = SoloTests.Field( SoloTests.Field( audio, "jamCue" ), "m_songCue" );
+                cue = GameDriver.Field( GameDriver.Field( audio, "jamCue" ), "m_songCue" );
                 loops.Add( audio.GetCurrentJamLoopID() );
                 foreach( object f in pad.Press( "Right" ) ) yield return f;
                 loops.Add( audio.GetCurrentJamLoopID() );

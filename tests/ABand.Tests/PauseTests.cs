@@ -18,7 +18,7 @@ namespace ABand.Tests
             {
                 var menus = (IMenuManagerService)game.Services.GetService( typeof( IMenuManagerService ) );
                 object pause = menus.GetMenu( eTypeMenu.MenuPause );
-                IEnumerable Choose( int item ) => ArcadeTests.PressUntil( pad, "Down", () => (int)ArcadeTests.Field( pause, "selectedItem" ) == item, "item " + item );
+                IEnumerable Choose( int item ) => ArcadeTests.PressUntil( pad, "Down", () => (int)GameDriver.Field( pause, "selectedItem" ) == item, "item " + item );
                 IEnumerable Pause() => ArcadeTests.PressUntil( pad, "Start", () => game.gameState == eGameState.MenuPause, "pause" );
 
                 foreach( object f in ArcadeTests.ToArcade( game, pad, true ) ) yield return f;

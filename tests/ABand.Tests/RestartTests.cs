@@ -14,16 +14,7 @@ namespace ABand.Tests
             eGameState reached = eGameState.Splash;
             eDrumkitType kit = eDrumkitType.NotSelected;
             int sound = -1;
-            Guide.SimulateTrialMode = false;
-            try
-            {
-                GameDriver.Play( storage, ( game, pad ) => First( game, pad ) );
-                GameDriver.Play( storage, ( game, pad ) => Second( game, pad ) );
-            }
-            finally
-            {
-                Guide.SimulateTrialMode = true;
-            }
+            GameDriver.PlayFullGame( storage, ( game, pad ) => First( game, pad ), ( game, pad ) => Second( game, pad ) );
             IEnumerable First( Game1 game, Pad pad )
             {
                 foreach( object f in GameDriver.Until( () => game.gameState == eGameState.MenuFrontEnd, 30, "front end" ) ) yield return f;

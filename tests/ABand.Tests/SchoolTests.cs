@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using ContentBeat;
-using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
 using Pad = VirtualPad.VirtualPad;
 
@@ -14,22 +12,9 @@ namespace ABand.Tests
     {
         private static readonly string[] pads = { "Y", "RB", "B", "A", "X", "LB" };
 
-        public static T Field<T>( Type type, object o, string name ) =>
-            (T)type.GetField( name, BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( o );
-
-        public static eGameplayState State( GamePlayManager m ) => Field<eGameplayState>( typeof( GamePlayManager ), m, "state" );
+        public static eGameplayState State( GamePlayManager m ) => (eGameplayState)GameDriver.Field( m, "state" );
 
         public static IProfileService Profile( Game1 game ) => (IProfileService)game.Services.GetService( typeof( IProfileService ) );
-
-        /// <summary>
-        /// Trial off: in trial, choosing a lesson or degree leads back to the main menu.
-        /// </summary>
-        public static void Play( Func<Game1, Pad, IEnumerable> script )
-        {
-            Guide.SimulateTrialMode = false;
-            try { GameDriver.Play( GameDriver.NewStorage(), script ); }
-            finally { Guide.SimulateTrialMode = true; }
-        }
 
         /// <summary>
         /// Main menu, School, then the lessons pop-up or (degree 1 unlocked in the profile first) the degree one.
@@ -88,20 +73,20 @@ namespace ABand.Tests
         {
             int before = -1, after = -1, next = -1;
             bool completed = false;
-            School.Play( Script );
+            GameDriver.PlayFullGame( GameDriver.NewStorage(), Script );
             IEnumerable Script( Game1 game, Pad pad )
             {
                 foreach( object f in School.ToPopUp( game, pad, false ) ) yield return f;
                 before = School.Profile( game ).GetLessonState( 0 );
                 foreach( object f in pad.Press( "A" ) ) yield return f;
                 foreach( object f in GameDriver.Until( () => game.gameState == eGameState.Lessons, 5, "lessons" ) ) yield return f;
-                var lessons = School.Field<LessonManager>( typeof( Game1 ), game, "gameLessons" );
+                var lessons = (LessonManager)GameDriver.Field( game, "gameLessons" );
                 foreach( object f in School.PressA( pad, () => School.State( lessons ) != eGameplayState.Intro, "lesson intro" ) ) yield return f;
                 Beat beat = lessons.GetBeatList()[lessons.GetSelectedBeatID()];
                 var notes = Enumerable.Range( 0, beat.GetNumMoves ).Select( j => ( (double)beat.GetBeatElement( j ).time, beat.GetBeatElement( j ) ) ).ToList();
                 foreach( object f in School.Hit( lessons, pad, notes ) ) yield return f;
                 foreach( object f in GameDriver.Until( () => School.State( lessons ) == eGameplayState.Result, 5, "result" ) ) yield return f;
-                completed = School.Field<UserLessons>( typeof( LessonManager ), lessons, "player" ).LessonCompleted();
+                completed = ( (UserLessons)GameDriver.Field( lessons, "player" ) ).LessonCompleted();
                 foreach( object f in School.PressA( pad, () => game.gameState == eGameState.MenuSchool, "school again" ) ) yield return f;
                 after = School.Profile( game ).GetLessonState( 0 );
                 next = School.Profile( game ).GetLessonState( 1 );
@@ -118,24 +103,24 @@ namespace ABand.Tests
         {
             int lives = -1, after = -1, drawn = -1, notesCount = 0;
             bool completed = false;
-            School.Play( Script );
+            GameDriver.PlayFullGame( GameDriver.NewStorage(), Script );
             IEnumerable Script( Game1 game, Pad pad )
             {
                 foreach( object f in School.ToPopUp( game, pad, true ) ) yield return f;
                 foreach( object f in pad.Press( "A" ) ) yield return f;
                 foreach( object f in GameDriver.Until( () => game.gameState == eGameState.Degree, 5, "degree" ) ) yield return f;
-                var manager = School.Field<DegreeManager>( typeof( Game1 ), game, "gameDegree" );
+                var manager = (DegreeManager)GameDriver.Field( game, "gameDegree" );
                 foreach( object f in School.PressA( pad, () => School.State( manager ) != eGameplayState.Intro, "degree intro" ) ) yield return f;
                 Degree degree = manager.GetSelectedDegree();
                 var notes = Enumerable.Range( 0, degree.GetNumBeats ).SelectMany( b => Enumerable.Range( 0, degree.GetBeat( b ).GetNumMoves )
                     .Select( j => ( degree.GetTimeStart( b ) + (double)degree.GetBeat( b ).GetBeatElement( j ).time, degree.GetBeat( b ).GetBeatElement( j ) ) ) ).ToList();
                 foreach( object f in School.Hit( manager, pad, notes ) ) yield return f;
                 notesCount = notes.Count;
-                drawn = School.Field<int>( typeof( GameSchool ), School.Field<GameDegree>( typeof( DegreeManager ), manager, "gameDegree" ), "totalMoves" );
+                drawn = (int)GameDriver.Field( (GameDegree)GameDriver.Field( manager, "gameDegree" ), "totalMoves" );
                 foreach( object f in GameDriver.Until( () => School.State( manager ) == eGameplayState.Result, 10, "result" ) ) yield return f;
-                var player = School.Field<UserDegree>( typeof( DegreeManager ), manager, "player" );
+                var player = (UserDegree)GameDriver.Field( manager, "player" );
                 completed = player.DegreeCompleted();
-                lives = School.Field<int>( typeof( UserDegree ), player, "currentLives" );
+                lives = (int)GameDriver.Field( player, "currentLives" );
                 foreach( object f in School.PressA( pad, () => game.gameState == eGameState.MenuSchool, "school again" ) ) yield return f;
                 after = School.Profile( game ).GetChallengeState( 0 );
             }

@@ -2,13 +2,12 @@ using System.Collections;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Xunit;
+using static ABand.Tests.GameDriver;
 
 namespace ABand.Tests
 {
     public class SoloTests
     {
-        internal static object Field( object o, string name ) =>
-            o.GetType().GetField( name, BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( o );
 
         // The colour of the post-processing flash that a drum hit sets.
         internal static Color Flash( Game1 game ) => (Color)Field( Field( Field( game, "drums" ), "postProcess" ), "currentColor" );
