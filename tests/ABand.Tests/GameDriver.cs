@@ -91,9 +91,10 @@ namespace ABand.Tests
         }
 
         /// <summary>
-        /// From the splash to the main menu, choosing the kit when the profile has none.
+        /// From the splash to the main menu, choosing the kit when the profile has none (A, the
+        /// first kit, unless other buttons are given).
         /// </summary>
-        public static IEnumerable ToMainMenu( Game1 game, Pad pad )
+        public static IEnumerable ToMainMenu( Game1 game, Pad pad, params string[] kitChoice )
         {
             foreach( object f in Until( () => game.gameState == eGameState.MenuFrontEnd, 30, "front end" ) ) yield return f;
             foreach( object f in Pad.Wait( 2 ) ) yield return f;
@@ -102,7 +103,7 @@ namespace ABand.Tests
             if( game.gameState == eGameState.MenuDrumSelect )
             {
                 foreach( object f in Pad.Wait( 2 ) ) yield return f;
-                foreach( object f in pad.Press( "A" ) ) yield return f;
+                foreach( string b in kitChoice.Length > 0 ? kitChoice : new[] { "A" } ) foreach( object f in pad.Press( b ) ) yield return f;
             }
             foreach( object f in Until( () => game.gameState == eGameState.MenuMain, 20, "main menu" ) ) yield return f;
             foreach( object f in Pad.Wait( 2 ) ) yield return f;

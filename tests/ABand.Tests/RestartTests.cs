@@ -1,5 +1,4 @@
 using System.Collections;
-using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
 using Pad = VirtualPad.VirtualPad;
 
@@ -17,14 +16,7 @@ namespace ABand.Tests
             GameDriver.PlayFullGame( storage, ( game, pad ) => First( game, pad ), ( game, pad ) => Second( game, pad ) );
             IEnumerable First( Game1 game, Pad pad )
             {
-                foreach( object f in GameDriver.Until( () => game.gameState == eGameState.MenuFrontEnd, 30, "front end" ) ) yield return f;
-                foreach( object f in Pad.Wait( 2 ) ) yield return f;
-                foreach( object f in pad.Press( "Start" ) ) yield return f;
-                foreach( object f in GameDriver.Until( () => game.gameState == eGameState.MenuDrumSelect, 20, "kit choice" ) ) yield return f;
-                foreach( object f in Pad.Wait( 2 ) ) yield return f;
-                foreach( string b in new[] { "Right", "A" } ) foreach( object f in pad.Press( b ) ) yield return f;
-                foreach( object f in GameDriver.Until( () => game.gameState == eGameState.MenuMain, 20, "main menu" ) ) yield return f;
-                foreach( object f in Pad.Wait( 2 ) ) yield return f;
+                foreach( object f in GameDriver.ToMainMenu( game, pad, "Right", "A" ) ) yield return f;
                 foreach( object f in GarageTests.ChooseSnareSound( game, pad ) ) yield return f;
                 foreach( object f in GameDriver.Until( () => !game.IsStorageActive(), 10, "save" ) ) yield return f;
             }
