@@ -33,8 +33,10 @@ namespace ABand
             // 4.8 px.
             float movedPos = speed * (float)(gameTime.ElapsedGameTime.TotalMilliseconds / 1000);
             // Once a copy has scrolled fully above the top, it jumps back below the other one.
-            positionY_0 = positionY_0 <= (-TEX_HEIGHT) ? TEX_HEIGHT : positionY_0 - movedPos;
-            positionY_1 = positionY_1 <= (-TEX_HEIGHT) ? TEX_HEIGHT : positionY_1 - movedPos;
+            positionY_0 -= movedPos;
+            if (positionY_0 <= -TEX_HEIGHT) positionY_0 += 2 * TEX_HEIGHT;
+            positionY_1 -= movedPos;
+            if (positionY_1 <= -TEX_HEIGHT) positionY_1 += 2 * TEX_HEIGHT;
         }
 
         public void Draw(SpriteBatch spriteBatch, SpriteSheetObj spriteSheet, int textureIndex)
