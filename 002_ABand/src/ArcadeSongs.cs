@@ -102,9 +102,12 @@ namespace ABand
             // Stop the actual song
             if (currentSongCue != null && currentSongCue.IsPlaying)
             {
-                // The drum cue is stopped whenever the song cue is playing; if the song cue is
-                // null while the drum cue exists, the old drum cue keeps playing.
+                // The song and drum cues are stopped separately, since in non-gig mode only the
+                // drum cue plays.
                 currentSongCue.Stop(AudioStopOptions.Immediate);
+            }
+            if (currentDrumCue != null && currentDrumCue.IsPlaying)
+            {
                 currentDrumCue.Stop(AudioStopOptions.Immediate);
             }
 
