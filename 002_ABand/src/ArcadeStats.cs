@@ -319,6 +319,7 @@ namespace ABand
         IAudioManagerService audioService =
          (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
         audioService.PlayFX(eFXSound.Stamp);
+        auxMiss = misses;
         auxPerf = perfects;
         drawPerf = true;
         auxGood = goods;
