@@ -58,7 +58,8 @@ namespace ABand
     public class CustomSongs
     {
         /// <summary>
-        /// Tolerance in ms either side of an event's time for it to count as due during playback.
+        /// Tolerance in ms ahead of the current time within which an event counts as due during
+        /// playback. Events whose time has already passed also count as due.
         /// </summary>
         private const float THRESHOLD = 2.0f;
         private const string FILE_NAME = "ABand_SavedSongs.sav";
@@ -308,8 +309,8 @@ namespace ABand
         }
 
         /// <summary>
-        /// Events are consumed in list order. If the next event is not within THRESHOLD of the
-        /// current time, later events are not checked either.
+        /// Events are consumed in list order. If the next event is not yet due (more than THRESHOLD
+        /// after the current time), later events are not checked either.
         /// </summary>
         private bool GetEventAtTime(double currenTime, ref Event outEvent)
         {
@@ -322,8 +323,7 @@ namespace ABand
                 // slot. The event list is shared, so reading events through the copy still works.
                 song.currentTime = currenTime;
 
-                if (outEvent.time >= (song.currentTime - THRESHOLD) &&
-                    outEvent.time <= (song.currentTime + THRESHOLD))
+                if (outEvent.time <= (song.currentTime + THRESHOLD))
                 {
                     eventIndex++;
                     return true;
