@@ -73,6 +73,7 @@ namespace ABand
                 IAudioManagerService audioManager = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
                 audioManager.PlayMenuBack();
 
+                if (state == eState.Reward) needsSaving = true;
                 state = eState.FadeOut;
                 return;
             }
