@@ -166,11 +166,12 @@ namespace ABand
 			bool rbPressed = (gamePadState.Buttons.RightShoulder == ButtonState.Pressed);
 			bool backPressed = (gamePadState.Buttons.Back == ButtonState.Pressed);
 			bool startPressed = (gamePadState.Buttons.Start == ButtonState.Pressed);
-			// Any nonzero stick value counts as a direction because no dead zone is applied.
-			bool upPressed = (gamePadState.DPad.Up == ButtonState.Pressed) || (leftThumbstick.Y > 0);
-			bool downPressed = (gamePadState.DPad.Down == ButtonState.Pressed) || (leftThumbstick.Y < 0);
-			bool rightPressed = (gamePadState.DPad.Right == ButtonState.Pressed) || (leftThumbstick.X > 0);
-			bool leftPressed = (gamePadState.DPad.Left == ButtonState.Pressed) || (leftThumbstick.X < 0);
+			// Stick directions are read with the platform's default dead zone, so a resting stick does not count as a direction.
+			Vector2 deadZonedStick = GamePad.GetState(playerIndex).ThumbSticks.Left;
+			bool upPressed = (gamePadState.DPad.Up == ButtonState.Pressed) || (deadZonedStick.Y > 0);
+			bool downPressed = (gamePadState.DPad.Down == ButtonState.Pressed) || (deadZonedStick.Y < 0);
+			bool rightPressed = (gamePadState.DPad.Right == ButtonState.Pressed) || (deadZonedStick.X > 0);
+			bool leftPressed = (gamePadState.DPad.Left == ButtonState.Pressed) || (deadZonedStick.X < 0);
 
 			// One physical button feeds several inputs; for example A drives Snare2, Snare2Audio,
 			// Enter and A, so they all press together.
