@@ -166,7 +166,7 @@ namespace ABand
                             m_fWaitTime = (Single) gameTime.TotalGameTime.TotalSeconds;
 
                             m_iCurrentSong = (m_iCurrentSong == m_playListLength - 1 ? 0 : m_iCurrentSong + 1);
-                            m_mMetronome.SetDelay( m_iBpmsList[m_iCurrentSong] );
+                            m_mMetronome.SetDelay( m_iBpmsList[m_nPlaylist[m_iCurrentSong]] );
                         }
                         else
                         {
@@ -207,7 +207,7 @@ namespace ABand
 
                     m_iCurrentSong = (m_iCurrentSong == m_playListLength - 1 ? 0 : m_iCurrentSong + 1);
 
-                    m_mMetronome.SetDelay( m_iBpmsList[m_iCurrentSong] );
+                    m_mMetronome.SetDelay( m_iBpmsList[m_nPlaylist[m_iCurrentSong]] );
 
                     return true;
                 }
@@ -222,7 +222,7 @@ namespace ABand
                     // of 4 the index goes from 0 to 3.
                     m_iCurrentSong = ( m_iCurrentSong == 0 ? m_iCurrentSong = m_playListLength - 1 : m_iCurrentSong - 1 );
 
-                    m_mMetronome.SetDelay( m_iBpmsList[m_iCurrentSong] );
+                    m_mMetronome.SetDelay( m_iBpmsList[m_nPlaylist[m_iCurrentSong]] );
 
                     return true;
                 }
