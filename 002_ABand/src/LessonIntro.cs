@@ -95,6 +95,7 @@ namespace ABand
                 audioManager.PlayMenuBack();
                 // B is ignored during Rehearsal because that mode reads drum input directly and B
                 // may be a pad there; Back is its exit instead.
+                if (state == eState.Reward) needsSaving = true;
                 state = eState.FadeOut;
                 return;
             }
@@ -289,9 +290,9 @@ namespace ABand
 
                     // update reward
                     IProfileService profileRewardManager = (IProfileService)game.Services.GetService(typeof(IProfileService));
-                    // UpdateReward returns false once the reward display is finished. Only this
-                    // path sets needsSaving, so the profile is saved only after a reward was
-                    // shown.
+                    // UpdateReward returns false once the reward display is finished. This path
+                    // and leaving the reward with B set needsSaving, so the profile is saved only
+                    // after a reward was shown.
                     if (profileRewardManager.UpdateReward(gameTime) == false)
                     {
                         state = eState.FadeOut;

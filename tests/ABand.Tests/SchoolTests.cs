@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using ContentBeat;
 using Xunit;
@@ -30,6 +31,23 @@ namespace ABand.Tests
             if( degree ) foreach( object f in pad.Press( "Right" ) ) yield return f;
             foreach( object f in pad.Press( "A" ) ) yield return f;
             foreach( object f in Pad.Wait( 2 ) ) yield return f;
+        }
+
+        /// <summary>
+        /// From the main menu through the first lesson, every note hit on time, to its result.
+        /// </summary>
+        public static IEnumerable PlayFirstLesson( Game1 game, Pad pad, Action<LessonManager> atResult )
+        {
+            foreach( object f in ToPopUp( game, pad, false ) ) yield return f;
+            foreach( object f in pad.Press( "A" ) ) yield return f;
+            foreach( object f in GameDriver.Until( () => game.gameState == eGameState.Lessons, 5, "lessons" ) ) yield return f;
+            var lessons = (LessonManager)GameDriver.Field( game, "gameLessons" );
+            foreach( object f in PressA( pad, () => State( lessons ) != eGameplayState.Intro, "lesson intro" ) ) yield return f;
+            Beat beat = lessons.GetBeatList()[lessons.GetSelectedBeatID()];
+            var notes = Enumerable.Range( 0, beat.GetNumMoves ).Select( j => ( (double)beat.GetBeatElement( j ).time, beat.GetBeatElement( j ) ) ).ToList();
+            foreach( object f in Hit( lessons, pad, notes ) ) yield return f;
+            foreach( object f in GameDriver.Until( () => State( lessons ) == eGameplayState.Result, 5, "result" ) ) yield return f;
+            atResult( lessons );
         }
 
         /// <summary>
@@ -76,23 +94,35 @@ namespace ABand.Tests
             GameDriver.PlayFullGame( GameDriver.NewStorage(), Script );
             IEnumerable Script( Game1 game, Pad pad )
             {
-                foreach( object f in School.ToPopUp( game, pad, false ) ) yield return f;
-                before = School.Profile( game ).GetLessonState( 0 );
-                foreach( object f in pad.Press( "A" ) ) yield return f;
-                foreach( object f in GameDriver.Until( () => game.gameState == eGameState.Lessons, 5, "lessons" ) ) yield return f;
-                var lessons = (LessonManager)GameDriver.Field( game, "gameLessons" );
-                foreach( object f in School.PressA( pad, () => School.State( lessons ) != eGameplayState.Intro, "lesson intro" ) ) yield return f;
-                Beat beat = lessons.GetBeatList()[lessons.GetSelectedBeatID()];
-                var notes = Enumerable.Range( 0, beat.GetNumMoves ).Select( j => ( (double)beat.GetBeatElement( j ).time, beat.GetBeatElement( j ) ) ).ToList();
-                foreach( object f in School.Hit( lessons, pad, notes ) ) yield return f;
-                foreach( object f in GameDriver.Until( () => School.State( lessons ) == eGameplayState.Result, 5, "result" ) ) yield return f;
-                completed = ( (UserLessons)GameDriver.Field( lessons, "player" ) ).LessonCompleted();
+                foreach( object f in School.PlayFirstLesson( game, pad, lessons =>
+                {
+                    before = School.Profile( game ).GetLessonState( 0 );
+                    completed = ( (UserLessons)GameDriver.Field( lessons, "player" ) ).LessonCompleted();
+                } ) ) yield return f;
                 foreach( object f in School.PressA( pad, () => game.gameState == eGameState.MenuSchool, "school again" ) ) yield return f;
                 after = School.Profile( game ).GetLessonState( 0 );
                 next = School.Profile( game ).GetLessonState( 1 );
             }
             Assert.True( completed );
             Assert.Equal( ( 1, 2, 1 ), ( before, after, next ) );
+        }
+
+        [Fact]
+        public void LeavingTheRewardWithBStillSavesTheLesson()
+        {
+            string storage = GameDriver.NewStorage();
+            GameDriver.PlayFullGame( storage, Script );
+            IEnumerable Script( Game1 game, Pad pad )
+            {
+                LessonManager lessons = null;
+                foreach( object f in School.PlayFirstLesson( game, pad, m => lessons = m ) ) yield return f;
+                object intro = GameDriver.Field( lessons, "intro" );
+                foreach( object f in School.PressA( pad, () => GameDriver.Field( intro, "state" ).ToString() == "Reward", "reward" ) ) yield return f;
+                foreach( object f in pad.Press( "B" ) ) yield return f;
+                foreach( object f in GameDriver.Until( () => game.gameState == eGameState.MenuSchool && !game.IsStorageActive(), 10, "school again" ) ) yield return f;
+            }
+            string saved = File.ReadAllText( Assert.Single( Directory.GetFiles( storage, "ABand.sav", SearchOption.AllDirectories ) ) );
+            Assert.Matches( "<schoolLessons>\\s*<int>2</int>", saved );
         }
     }
 
