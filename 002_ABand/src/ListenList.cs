@@ -222,7 +222,7 @@ namespace ABand
 
 			// Empty slot available
 			posText.Y += ARROW_DISPLACEMENT;
-			for (int i = this.firstElement; i < numLocked; i++)
+			for (int i = Math.Max(this.firstElement, this.songList.Count); i < this.songList.Count + numLocked; i++)
 			{
 				// Slots after the songs have no index of their own, so a slot counts as
 				// highlighted when currentElement equals firstElement plus the number of rows
