@@ -281,35 +281,35 @@ namespace ABand
             // one step on; any other press sends it back to zero instead of to a partial match.
             if (inputManager.WasPressed(eInput.Up))
             {
-                // The index is never past the last entry here: on a full match the next press of
-                // any direction or face button reads codeKonami[KONAMI_LENGTH].
-                codeKonamiID = (codeKonami[codeKonamiID] == eInput.Up) ? codeKonamiID + 1 : 0;
+                // The index reaches KONAMI_LENGTH on a full match, so it is checked before the
+                // array is read.
+                codeKonamiID = (codeKonamiID < KONAMI_LENGTH && codeKonami[codeKonamiID] == eInput.Up) ? codeKonamiID + 1 : 0;
                 codeMortalID = 0;
             }
             else if (inputManager.WasPressed(eInput.Down))
             {
-                codeKonamiID = (codeKonami[codeKonamiID] == eInput.Down) ? codeKonamiID + 1 : 0;
+                codeKonamiID = (codeKonamiID < KONAMI_LENGTH && codeKonami[codeKonamiID] == eInput.Down) ? codeKonamiID + 1 : 0;
                 codeMortalID = 0;
             }
             else if (inputManager.WasPressed(eInput.Left))
             {
-                codeKonamiID = (codeKonami[codeKonamiID] == eInput.Left) ? codeKonamiID + 1 : 0;
+                codeKonamiID = (codeKonamiID < KONAMI_LENGTH && codeKonami[codeKonamiID] == eInput.Left) ? codeKonamiID + 1 : 0;
                 codeMortalID = 0;
             }
             else if (inputManager.WasPressed(eInput.Right))
             {
-                codeKonamiID = (codeKonami[codeKonamiID] == eInput.Right) ? codeKonamiID + 1 : 0;
+                codeKonamiID = (codeKonamiID < KONAMI_LENGTH && codeKonami[codeKonamiID] == eInput.Right) ? codeKonamiID + 1 : 0;
                 codeMortalID = 0;
             }
             else if (inputManager.WasPressed(eInput.A))
             {
-                codeKonamiID = (codeKonami[codeKonamiID] == eInput.A) ? codeKonamiID + 1 : 0;
-                codeMortalID = (codeMortal[codeMortalID] == eInput.A) ? codeMortalID + 1 : 0;
+                codeKonamiID = (codeKonamiID < KONAMI_LENGTH && codeKonami[codeKonamiID] == eInput.A) ? codeKonamiID + 1 : 0;
+                codeMortalID = (codeMortalID < MORTAL_LENGTH && codeMortal[codeMortalID] == eInput.A) ? codeMortalID + 1 : 0;
             }
             else if (inputManager.WasPressed(eInput.Snare1))
             {
-                codeKonamiID = (codeKonami[codeKonamiID] == eInput.Snare1) ? codeKonamiID + 1 : 0;
-                codeMortalID = (codeMortal[codeMortalID] == eInput.Snare1) ? codeMortalID + 1 : 0;
+                codeKonamiID = (codeKonamiID < KONAMI_LENGTH && codeKonami[codeKonamiID] == eInput.Snare1) ? codeKonamiID + 1 : 0;
+                codeMortalID = (codeMortalID < MORTAL_LENGTH && codeMortal[codeMortalID] == eInput.Snare1) ? codeMortalID + 1 : 0;
             }
             else if (inputManager.WasPressed(eInput.X))
             {
@@ -319,7 +319,7 @@ namespace ABand
             else if (inputManager.WasPressed(eInput.Y))
             {
                 codeKonamiID = 0;
-                codeMortalID = (codeMortal[codeMortalID] == eInput.Y) ? codeMortalID + 1 : 0;
+                codeMortalID = (codeMortalID < MORTAL_LENGTH && codeMortal[codeMortalID] == eInput.Y) ? codeMortalID + 1 : 0;
             }
             else if (inputManager.WasPressed(eInput.Start))
             {
