@@ -333,6 +333,8 @@ namespace ABand
 			}
 			else if (inputManager.WasPressed(eInput.B))
 			{
+				IProfileService profileService = (IProfileService)game.Services.GetService(typeof(IProfileService));
+				selectedDrumkit = (int)profileService.GetDrumKit();
 				ChangeState(eDrumState.buttons);
 				
 				IAudioManagerService audioService = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
