@@ -116,6 +116,12 @@ namespace ABand
             }
             else if (this.storageState == StorageState.ReadyToUse)
             {
+                if (!this.storageDevice.IsConnected)
+                {
+                    this.storageState = StorageState.NotSaving;
+                    return;
+                }
+
                 // Time of the loading or saving
                 this.timeOfSaveLoad = gameTime.TotalGameTime.TotalSeconds;
 
@@ -124,8 +130,8 @@ namespace ABand
                 switch (this.mode)
                 {
                     case eSaveLoadMode.LoadAll:
-                        // If the device was unplugged, the mode is left as it is and the same
-                        // branch retries on the next Update.
+                        // If the device was unplugged, the mode is left as it is and the request
+                        // restarts from device selection on the next Update.
                         if (this.storageDevice.IsConnected)
                         {
                             IProfileService profile = (IProfileService)game.Services.GetService(typeof(IProfileService));
@@ -236,7 +242,10 @@ namespace ABand
                     if (!Guide.IsVisible)
                     {
                         this.BeginShowSelector();
-                        this.storageState = StorageState.SelectingStorageDevice;
+                        if (this.result != null)
+                        {
+                            this.storageState = StorageState.SelectingStorageDevice;
+                        }
                     }
                     break;
                 case StorageState.SelectingStorageDevice:
