@@ -1,4 +1,4 @@
-// Starts the game as 002_ABand's Program does, with the virtual controller fed from standard input.
+// Starts the game as ABand's Program does, with the virtual controller fed from standard input.
 using System;
 using System.Collections.Generic;
 
