@@ -36,7 +36,7 @@ namespace ABand
         {
             var audioManager = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
             var inputManager = (IInputManagerInterface)game.Services.GetService(typeof(IInputManagerInterface));
-            var saveRecord = false;
+            var exitWithoutSaving = false;
             var oldSelectedItem = selectedItem;
             // Counts down once per call and never goes below zero.
             timer = MoreMathHelper.ClampMinInt(timer - 1, 0);
@@ -66,15 +66,15 @@ namespace ABand
 
                 audioManager.PlayMenuEnter();
                 windowActive = false;
-                // Returns true only when A confirms item 1. Closing also resets the selection and
+                // Returns true only when A confirms item 1 (No). Closing also resets the selection and
                 // timer so the next opening starts fresh.
-                saveRecord = selectedItem == 1;
+                exitWithoutSaving = selectedItem == 1;
                 game.SetParticlesOff();
                 selectedItem = 0;
                 timer = MAX_TIMER;
             }
 
-            return saveRecord;
+            return exitWithoutSaving;
         }
     }
 }
