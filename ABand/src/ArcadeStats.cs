@@ -282,24 +282,24 @@ namespace ABand
     /// </summary>
     public eMedalType GetMedal()
     {
-      // The division is done in ints before the value is stored as a float, so easy is a whole
+      // The division is done in ints before the value is stored as a float, so grade is a whole
       // number from 0 to 10. For example, a score of 200 over 60 moves gives 2000 / 240 = 8, which
       // is silver.
-      float easy = (score * 10) / (totalHits * 4);
+      float grade = (score * 10) / (totalHits * 4);
 
-      // Since easy is a whole number, only 10 gives gold, which needs roughly every move to be
+      // Since grade is a whole number, only 10 gives gold, which needs roughly every move to be
       // perfect. Values 8 and 9 give silver.
-      if (easy > 9)
+      if (grade > 9)
       {
         currentMedal = eMedalType.gold;
         return currentMedal;
       }
-      else if (easy > 7.5)
+      else if (grade > 7.5)
       {
         currentMedal = eMedalType.silver;
         return currentMedal;
       }
-      else if (easy > 0)
+      else if (grade > 0)
       {
         currentMedal = eMedalType.bronze;
         return currentMedal;

@@ -470,7 +470,7 @@ namespace ABand
     }
     public void SetFeedBackCounter(InstrInput instruments)
     {
-      // Instrument slots are filled in order, so the first NOT_SET ends the list. Later slots are
+      // Instrument slots are filled in order, so the first None ends the list. Later slots are
       // never read.
       if (instruments.instrument1 == (int)eInstruments.None)
         return;
@@ -699,7 +699,7 @@ namespace ABand
         case eInstruments.Cymbal1:
           return spriteSheetGame.GetSpritePosition(6);
         case eInstruments.Cymbal2:
-          // The note sprite for Cymbal2 also depends on the kit: 7 for G4, 41 otherwise.
+          // The note sprite for Cymbal2 also depends on the kit: 7 for GH, 41 otherwise.
           return spriteSheetGame.GetSpritePosition(drumkit == eDrumkitType.GH ? 7 : 41);
         case eInstruments.Snare1:
           return spriteSheetGame.GetSpritePosition(8);
@@ -709,7 +709,7 @@ namespace ABand
           return spriteSheetGame.GetSpritePosition(10);
         case eInstruments.Bass:
           return spriteSheetGame.GetSpritePosition(11);
-        // Unknown or NOT_SET instruments fall back to sprite 12.
+        // Unknown or None instruments fall back to sprite 12.
         default:
           return spriteSheetGame.GetSpritePosition(12);
       }

@@ -174,9 +174,8 @@ namespace ABand
 			Vector2 posLogo = Common.MRS_LOGOS_UNLOCK_SAVING;
 			Color col = Common.M_COLOR_LIGHTGRAY;
 
-			// Despite its name, this counts the unused save slots. For example, 6 slots and 2
-			// songs give 4 empty slots.
-			int numLocked = profileService.GetNumSaveSlots() - this.songList.Count;
+			// The unused save slots. For example, 6 slots and 2 songs give 4 empty slots.
+			int numEmptySlots = profileService.GetNumSaveSlots() - this.songList.Count;
 			int total = 0;
 
 			// Draw arrows
@@ -222,7 +221,7 @@ namespace ABand
 
 			// Empty slot available
 			posText.Y += ARROW_DISPLACEMENT;
-			for (int i = Math.Max(this.firstElement, this.songList.Count); i < this.songList.Count + numLocked; i++)
+			for (int i = Math.Max(this.firstElement, this.songList.Count); i < this.songList.Count + numEmptySlots; i++)
 			{
 				// Slots after the songs have no index of their own, so a slot counts as
 				// highlighted when currentElement equals firstElement plus the number of rows

@@ -377,10 +377,10 @@ namespace ABand
 			float time = (float)gameTimeIn.TotalGameTime.TotalMilliseconds % ARROW_SPEED;
 			if (isTestMode)
 			{
-				IInputManagerInterface i = (IInputManagerInterface)game.Services.GetService(typeof(IInputManagerInterface));
-				IAudioManagerService m = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
-				IProfileService p = (IProfileService)game.Services.GetService(typeof(IProfileService));
-				m.PlayDrums(i, p.GetDrumKit());
+				IInputManagerInterface inputManager = (IInputManagerInterface)game.Services.GetService(typeof(IInputManagerInterface));
+				IAudioManagerService audioManager = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));
+				IProfileService profileService = (IProfileService)game.Services.GetService(typeof(IProfileService));
+				audioManager.PlayDrums(inputManager, profileService.GetDrumKit());
 
 				// The Stop Test Mode text pulses between alpha 60 and 255 every 800 ms.
 				testColor.A = (byte)MoreMathHelper.SinTransition(time, 800f, 60f, 255);
