@@ -35,7 +35,7 @@ namespace ABand
 		/// Fixed at 36 (12 songs times 3); songList is assumed to hold at most 12 entries, and Draw
 		/// indexes at least BANDS_SHOWN of them.
 		/// </summary>
-		private readonly Medal[] medals = new Medal[36];
+		private readonly Medal[] medals = new Medal[Common.A_NUM_MEDALS];
 		private const int BANDS_SHOWN = 7;
 
 		public ArcadeList(Game1 game)
@@ -48,14 +48,14 @@ namespace ABand
 
 			// Lays medals out in rows of three, 55 px apart, with rows 40 px apart; after each
 			// third medal (itr % 3 == 2) X resets and Y moves down a row.
-			for (int itr = 1; itr < 3 * 12; itr++)
+			for (int itr = 1; itr < Common.A_NUM_MEDALS; itr++)
 			{
 				medals[itr] = new Medal(game, position);
 				position.X += 55;
 				if (itr % 3 == 2)
 				{
 					position.X = Common.MST_A_MEDALS.X;
-					position.Y += 40;
+					position.Y += Common.MST_A_LIST_SEP;
 				}
 			}
 		}
@@ -76,7 +76,7 @@ namespace ABand
 			// is index 6.
 			int start = 6;
 
-			for (int itr = 2; itr < 12; ++itr)
+			for (int itr = 2; itr < Common.A_NUM_SONGS; ++itr)
 			{
 				if (!profileService.IsSongUnlocked(itr))
 				{
@@ -141,7 +141,7 @@ namespace ABand
 
 		public void UpdateMedals(GameTime gameTime)
 		{
-			for (int itr = 0; itr < 12 * 3; itr++)
+			for (int itr = 0; itr < Common.A_NUM_MEDALS; itr++)
 				medals[itr].Update(gameTime);
 		}
 
@@ -180,8 +180,8 @@ namespace ABand
 					index++;
 				}
 
-                bandPosition.Y += 40;
-                stringPos.Y += 40;
+                bandPosition.Y += Common.MST_A_LIST_SEP;
+                stringPos.Y += Common.MST_A_LIST_SEP;
                 colour = Common.M_COLOR_GRAY;
 	        }
 
@@ -206,7 +206,7 @@ namespace ABand
 			firstElement	= 0;
 			medalElement	= 0;
 
-			for (int itr = 0; itr < 12 * 3; itr++)
+			for (int itr = 0; itr < Common.A_NUM_MEDALS; itr++)
 				medals[itr].ResetMedal();
 		}
 
@@ -264,7 +264,7 @@ namespace ABand
 
                 // Every medal outside the chosen song's row is disabled while a difficulty is
                 // being picked.
-                for (int itr = 0; itr < 12 * 3; itr++)
+                for (int itr = 0; itr < Common.A_NUM_MEDALS; itr++)
                 {
                     if ((itr < (currentElement * 3)) || (itr > ((currentElement * 3) + 2)))
 						medals[itr].SetMedalState(eMedalState.Disable);
@@ -306,7 +306,7 @@ namespace ABand
 				{
 					isMedalSelected = false;
 
-					for (int itr = 0; itr < 12 * 3; itr++)
+					for (int itr = 0; itr < Common.A_NUM_MEDALS; itr++)
 						medals[itr].SetMedalState(eMedalState.NotSelected);
 
 					SelectRowMedals(currentElement);
@@ -337,7 +337,7 @@ namespace ABand
 			{
 				isMedalSelected = false;
 
-				for (int itr = 0; itr < 12 * 3; itr++)
+				for (int itr = 0; itr < Common.A_NUM_MEDALS; itr++)
 					medals[itr].SetMedalState(eMedalState.NotSelected);
 
 				SelectRowMedals(currentElement);

@@ -198,7 +198,7 @@ namespace ABand
             pauseTime = 0;
 
             // The intro runs for 5500 ms from the current game time.
-            Init((float)gameTime.TotalGameTime.TotalMilliseconds, 5500f);
+            Init((float)gameTime.TotalGameTime.TotalMilliseconds, Common.A_INTRO_DURATION);
         }
 
         private void StartPlaying(GameTime gameTime)

@@ -318,7 +318,7 @@ namespace ABand
 		public void SetGameOver(GameTime gameTime)
 		{
 			state = eResultState.gameOver;
-			gameOverTime = gameTime.TotalGameTime.TotalMilliseconds + 10000;
+			gameOverTime = gameTime.TotalGameTime.TotalMilliseconds + Common.A_GAMEOVER_DURATION;
 			isGameOver = true;
 			timer = TIMER;
 

@@ -269,7 +269,7 @@ namespace ABand
         public bool CheckEndRecording(double currentTime)
         {
             // Recording stops on its own after 300000 ms, which is five minutes.
-            if (currentTime > 300000)
+            if (currentTime > Common.RS_MAX_RECORD_TIME)
                 return true;
 
             var audio = (IAudioManagerService)game.Services.GetService(typeof(IAudioManagerService));

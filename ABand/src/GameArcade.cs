@@ -354,7 +354,7 @@ namespace ABand
         ballDeadSign=true;
         ballDeadSize= 1.0f;
         // Update failSkull time
-        failSkullTime= gameTime.TotalGameTime.TotalMilliseconds+1200.0;
+        failSkullTime= gameTime.TotalGameTime.TotalMilliseconds+Common.A_SKULL_FAIL_TIME;
         // Refilled here so that further misses count toward the next light while this one
         // animates.
         failsTillLight=numFailsPerLight;

@@ -91,7 +91,7 @@ namespace ABand
             this.stage.BigFocusAllOn(gameTime, Color.White);
 
             // Sets up the internal data for our notes
-            this.Init((float)gameTime.TotalGameTime.TotalMilliseconds, 2500.0f);
+            this.Init((float)gameTime.TotalGameTime.TotalMilliseconds, Common.J_INTRO_DURATION);
 
             // Preparing the song
             IAudioManagerService audioManager = (IAudioManagerService)this.game.Services.GetService(typeof(IAudioManagerService));

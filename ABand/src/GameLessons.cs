@@ -20,7 +20,7 @@ namespace ABand
             this.beatName = "";
             this.difficulty = "";
 
-            this.decoNotes = new BlinkObj[21];
+            this.decoNotes = new BlinkObj[Common.S_NUM_DECO_NOTE];
 
             // Each note blinks with its own random fade speed between 80 and 160, so the notes do
             // not pulse in step; the last argument alternates 2 and 3 for even and odd indices.
@@ -75,7 +75,7 @@ namespace ABand
             float ste = (float)gameTime.ElapsedGameTime.TotalMilliseconds / 1000f;
 
             // 21 must match the size of decoNotes set in the constructor.
-            for (int i = 0; i < 21; i++)
+            for (int i = 0; i < Common.S_NUM_DECO_NOTE; i++)
             {
                 this.decoNotes[i].Update(gameTime);
             }
@@ -111,7 +111,7 @@ namespace ABand
             spriteBatch.Draw(spriteSheet.GetSingleTexture, Vector2.Zero, spriteSheet.GetSpritePosition(0), Color.White);
             spriteBatch.Draw(spriteSheet.GetSingleTexture, Common.S_OWLS, spriteSheet.GetSpritePosition(6), Color.White);//BackGroundOwls
 
-            for (int i = 0; i < 21; i++)
+            for (int i = 0; i < Common.S_NUM_DECO_NOTE; i++)
             {
                 this.decoNotes[i].Draw(spriteBatch, spriteSheet);
             }

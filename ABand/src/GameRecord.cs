@@ -120,7 +120,7 @@ namespace ABand {
 			screenColor.A = 0;
 			stopText.ResetObject();
 			backText.ResetObject();
-			base.Init((float)gameTime.TotalGameTime.TotalMilliseconds, PERIOD_COLOR);
+			base.Init((float)gameTime.TotalGameTime.TotalMilliseconds, Common.RS_INTRO_DURATION);
 
 			// Set Menu Manager
 			IMenuManagerService menuManager = (IMenuManagerService)game.Services.GetService(typeof(IMenuManagerService));

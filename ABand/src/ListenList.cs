@@ -203,9 +203,9 @@ namespace ABand
 
 				// Each row sits 79 px below the one before it. The box, the text and the logo all
 				// move together so they stay aligned.
-				pos.Y += 79f;
-				posText.Y += 79f;
-				posLogo.Y += 79f;
+				pos.Y += Common.MRS_L_LIST_SEP;
+				posText.Y += Common.MRS_L_LIST_SEP;
+				posLogo.Y += Common.MRS_L_LIST_SEP;
 
 				// The colour is reset after every row, so only the highlighted row keeps the
 				// orange colour.
@@ -231,9 +231,9 @@ namespace ABand
 				this.spriteBatch.Draw(spriteSheet.GetSingleTexture, posLogo, spriteSheet.GetSpritePosition(41), Color.White, 0f, Common.MRS_LOGOS_ORIGEN, (this.currentElement == this.firstElement + total) ? this.size : .8f, SpriteEffects.None, 0);
 				this.game.DrawString14(this.spriteBatch, eAlignment.Centre, Strings.Common_Empty, posText, 0f, col);
 
-				pos.Y += 79f;
-				posText.Y += 79f;
-				posLogo.Y += 79f;
+				pos.Y += Common.MRS_L_LIST_SEP;
+				posText.Y += Common.MRS_L_LIST_SEP;
+				posLogo.Y += Common.MRS_L_LIST_SEP;
 
 				total++;
 
@@ -253,9 +253,9 @@ namespace ABand
 				this.spriteBatch.Draw(spriteSheet.GetSingleTexture, posLogo, spriteSheet.GetSpritePosition(42), Color.White, 0f, Common.MRS_LOGOS_ORIGEN, (this.currentElement == this.firstElement + total) ? this.size : .8f, 0, 0);
 				this.game.DrawString14(this.spriteBatch, eAlignment.Centre, Strings.Common_Locked, posText, 0f, col);
 
-				pos.Y += 79f;
-				posText.Y += 79f;
-				posLogo.Y += 79f;
+				pos.Y += Common.MRS_L_LIST_SEP;
+				posText.Y += Common.MRS_L_LIST_SEP;
+				posLogo.Y += Common.MRS_L_LIST_SEP;
 
 				total++;
 

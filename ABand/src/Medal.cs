@@ -96,10 +96,10 @@ namespace ABand
         {
             // Each step of offset moves the frame and medal up by 40 pixels; for example, offset 2
             // moves them up 80.
-            var framePosition = new Vector2(position.X, position.Y - (40f * offset));
+            var framePosition = new Vector2(position.X, position.Y - (Common.MST_A_LIST_SEP * offset));
             spriteBatch.Draw(spriteSheet.GetSingleTexture, framePosition, spriteSheet.GetSpritePosition(19), Color.White);
             
-            var finalPosition = new Vector2(drawPos.X, drawPos.Y - (40f * offset));
+            var finalPosition = new Vector2(drawPos.X, drawPos.Y - (Common.MST_A_LIST_SEP * offset));
             var reward = ((IProfileService)game.Services.GetService(typeof(IProfileService))).GetMedal(medalIndex);
 
             spriteBatch.Draw(spriteSheet.GetSingleTexture,

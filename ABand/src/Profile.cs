@@ -361,7 +361,7 @@ namespace ABand
         /// </summary>
         public void DebugUnlockAllLessons()
         {
-            for (int i = 0; i < 27; i++)
+            for (int i = 0; i < Common.S_NUM_LESSONS; i++)
             {
                 if (profile.schoolLessons[i] == 0) profile.schoolLessons[i] = 1;
             }
@@ -372,7 +372,7 @@ namespace ABand
         /// </summary>
         public void DebugUnlockAllChallenges()
         {
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < Common.S_NUM_CHALLENGES; i++)
             {
                 if (profile.schoolChallenges[i] == 0) profile.schoolChallenges[i] = 1;
             }
@@ -452,7 +452,7 @@ namespace ABand
         {
             // 40 is the 4 counted as always unlocked by GetNumUnlockedDrumHits plus every other
             // entry it checks.
-            return GetNumUnlockedDrumHits() == 40;
+            return GetNumUnlockedDrumHits() == Common.NUM_TOTAL_SOUNDS;
         }
 
         /// <summary>
@@ -464,7 +464,7 @@ namespace ABand
             // Returns early when all hits are unlocked, since the loop below would otherwise never
             // end.
             bool unlocked = false;
-            if (GetNumUnlockedDrumHits() == 40)
+            if (GetNumUnlockedDrumHits() == Common.NUM_TOTAL_SOUNDS)
             {
                 return false;
             }
@@ -698,19 +698,19 @@ namespace ABand
             {
                 case eInstruments.Snare1:
                 case eInstruments.Snare2:
-                    return 14;
+                    return Common.NUM_SNARE_SOUNDS;
 
                 case eInstruments.Cymbal1:
-                    return 6;
+                    return Common.NUM_CYMBALS_SOUNDS;
 
                 case eInstruments.Cymbal2:
-                    return 5;
+                    return Common.NUM_HIHATS_SOUNDS;
 
                 case eInstruments.TomTom:
-                    return 6;
+                    return Common.NUM_TOMTOM_SOUNDS;
 
                 case eInstruments.Bass:
-                    return 9;
+                    return Common.NUM_BASS_SOUNDS;
             }
 
             return 0;

@@ -13,44 +13,44 @@ namespace ABand
 			numSaveSlots = 1;
 			drumKit = 2;
 
-			arcadeSongs = new bool[12];
-			arcadeMedals = new int[36];
-			arcadeScore = new int[36];
+			arcadeSongs = new bool[Common.A_NUM_SONGS];
+			arcadeMedals = new int[Common.A_NUM_MEDALS];
+			arcadeScore = new int[Common.A_NUM_MEDALS];
 			// Only the first two of the 12 arcade songs start unlocked.
 			arcadeSongs[0] = true;
 			arcadeSongs[1] = true;
-			for(int i = 2; i < 12; i++)
+			for(int i = 2; i < Common.A_NUM_SONGS; i++)
 			{
 				arcadeSongs[i] = false;
 			}
-			for(int i = 0; i < 36; i++)
+			for(int i = 0; i < Common.A_NUM_MEDALS; i++)
 			{
 				arcadeMedals[i] = 0;
 			}
 
-			for(int i = 0; i < 36; i++)
+			for(int i = 0; i < Common.A_NUM_MEDALS; i++)
 			{
 				arcadeScore[i] = 0;
 			}
 
 
-			jamLoops = new bool[10];
+			jamLoops = new bool[Common.J_NUM_LOOPS];
 			jamLoops[0] = true;
 			jamLoops[1] = true;
-			for(int i = 2; i < 10; i++)
+			for(int i = 2; i < Common.J_NUM_LOOPS; i++)
 			{
 				jamLoops[i] = false;
 			}
 
-			schoolLessons = new int[27];
+			schoolLessons = new int[Common.S_NUM_LESSONS];
 			// Only the first lesson starts open, with value 1.
 			schoolLessons[0] = 1;
-			for(int i = 1; i < 27; i++)
+			for(int i = 1; i < Common.S_NUM_LESSONS; i++)
 			{
 				schoolLessons[i] = 0;
 			}
-			schoolChallenges = new int[9];
-			for(int i = 0; i < 9; i++)
+			schoolChallenges = new int[Common.S_NUM_CHALLENGES];
+			for(int i = 0; i < Common.S_NUM_CHALLENGES; i++)
 			{
 				schoolChallenges[i] = 0;
 			}
