@@ -35,8 +35,7 @@ namespace ABand
 			float x = omega * timeElapsed;
 			float x2 = x*x;
 			float x3 = x2*x;
-			float r = (1.0f / (1.0f + x + TAYLOR_COEFFICIENT1 * x2 + TAYLOR_COEFFICIENT2 * x3));
-			return r;
+			return 1.0f / (1.0f + x + TAYLOR_COEFFICIENT1 * x2 + TAYLOR_COEFFICIENT2 * x3);
 		}
 	}
 }

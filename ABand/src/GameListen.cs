@@ -166,13 +166,13 @@ namespace ABand
 
                     // Elapsed song time excludes time spent paused. For example, at 50000 ms
                     // total, started at 20000 ms and paused for 5000 ms, currentTime is 25000 ms.
-                    currentTime = (double)gameTime.TotalGameTime.TotalMilliseconds - startTime - pauseOffset;
+                    currentTime = gameTime.TotalGameTime.TotalMilliseconds - startTime - pauseOffset;
                     // Same subtraction in minutes, so the pause offset in milliseconds is divided
                     // by 60000. The value stays fractional and FormatTime truncates it.
-                    currentMinute = (double)gameTime.TotalGameTime.TotalMinutes - startMinute - pauseOffset/60000d;
+                    currentMinute = gameTime.TotalGameTime.TotalMinutes - startMinute - pauseOffset/60000d;
                     // Seconds wrap at 60 so they display inside the current minute. For example,
                     // 125.4 s elapsed gives 5.4, shown as 05 next to minute 2.
-                    currentSecond = ((double)gameTime.TotalGameTime.TotalSeconds - startSecond - pauseOffset / 1000d) % 60;
+                    currentSecond = (gameTime.TotalGameTime.TotalSeconds - startSecond - pauseOffset / 1000d) % 60;
 
                     // UpdateListening reports the end of the recording; the Result state then
                     // plays the outro before returning to the record studio menu.
@@ -250,9 +250,9 @@ namespace ABand
             startTime = gameTimeIn.TotalGameTime.TotalMilliseconds;
             currentTime = startTime;
 
-            startTime = (double)gameTime.TotalGameTime.TotalMilliseconds;
-            startMinute = (double)gameTime.TotalGameTime.TotalMinutes;
-            startSecond = (double)gameTime.TotalGameTime.TotalSeconds;
+            startTime = gameTime.TotalGameTime.TotalMilliseconds;
+            startMinute = gameTime.TotalGameTime.TotalMinutes;
+            startSecond = gameTime.TotalGameTime.TotalSeconds;
             // Resets the pause bookkeeping so a pause from earlier in this session does not shift
             // the new song's clock.
             pauseTime = 0f;

@@ -97,8 +97,7 @@ namespace ABand
 			songList.Clear();
 			for (int i = 0; i < songNames.Count; i++)
 			{
-				string song = songNames[i];
-				songList.Add(song);
+				songList.Add(songNames[i]);
 			}
 		}
 

@@ -70,8 +70,7 @@ namespace ContentBeat
                         i++;
                     }
                 }
-                BeatElement base_elem = new BeatElement(inlist, time);
-                elementList.Add(base_elem);
+                elementList.Add(new BeatElement(inlist, time));
             }
             // The raw list is emptied once parsed, so a second LoadContent call yields an empty
             // pattern.

@@ -175,8 +175,7 @@ namespace ContentBeat
                         i++;
                     }
                 }
-                BeatElement base_elem= new BeatElement(inlist, time);
-                elementList.Add(base_elem);
+                elementList.Add(new BeatElement(inlist, time));
             }
             moveList.Clear();
         }
