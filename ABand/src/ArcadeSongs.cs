@@ -99,17 +99,8 @@ namespace ABand
 
         public void PlayArcadeSong(int index)
         {
-            // Stop the actual song
-            if (currentSongCue != null && currentSongCue.IsPlaying)
-            {
-                // The song and drum cues are stopped separately, since in non-gig mode only the
-                // drum cue plays.
-                currentSongCue.Stop(AudioStopOptions.Immediate);
-            }
-            if (currentDrumCue != null && currentDrumCue.IsPlaying)
-            {
-                currentDrumCue.Stop(AudioStopOptions.Immediate);
-            }
+            // Stop the actual song; in non-gig mode only the drum cue plays.
+            StopArcade();
 
             // index must be between 0 and 11; anything larger goes past the drum half of songCue.
             currentSongCue = soundBank.GetCue(songCue[index]);
