@@ -282,13 +282,11 @@ namespace ABand
     /// </summary>
     public eMedalType GetMedal()
     {
-      // The division is done in ints before the value is stored as a float, so grade is a whole
-      // number from 0 to 10. For example, a score of 200 over 60 moves gives 2000 / 240 = 8, which
-      // is silver.
-      float grade = (score * 10) / (totalHits * 4);
+      // grade runs from 0 to 10, as the profile's medal does. For example, a score of 200 over 60
+      // moves gives 2000 / 240 = 8.3, which is silver.
+      float grade = (float)score * 10 / (totalHits * 4);
 
-      // Since grade is a whole number, only 10 gives gold, which needs roughly every move to be
-      // perfect. Values 8 and 9 give silver.
+      // Over 9 gives gold, over 7.5 silver, and any other score above zero bronze.
       if (grade > 9)
       {
         currentMedal = eMedalType.gold;

@@ -117,6 +117,21 @@ namespace ABand.Tests
         }
 
         [Fact]
+        public void TheMedalTakesTheScoreRatioWithItsFraction()
+        {
+            // 31 perfects and a good over 32 moves is 9.9 of 10, a gold; 31 points over 10 moves is 7.75, a silver.
+            var stats = new ArcadeStats( null );
+            stats.Reset( 32 );
+            for( int i = 0; i < 31; i++ ) stats.IncPerfects();
+            stats.IncGoods();
+            eMedalType nearlyPerfect = stats.GetMedal();
+            stats.Reset( 10 );
+            for( int i = 0; i < 7; i++ ) stats.IncPerfects();
+            stats.IncGoods();
+            Assert.Equal( ( eMedalType.gold, eMedalType.silver ), ( nearlyPerfect, stats.GetMedal() ) );
+        }
+
+        [Fact]
         public void RehearsalCountsThePadHitsAndKeepsNoScore()
         {
             string storage = GameDriver.NewStorage();
