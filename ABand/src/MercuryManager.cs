@@ -41,8 +41,9 @@ namespace ABand
 			particleEffect[(int) eParticleEffects.Intro]				= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\Intro");
 			particleEffect[(int) eParticleEffects.RecordSparkles]		= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\RecordSparkles");
 			// The record and light sparkles load the same asset but are stored as separate
-			// entries, so each can be triggered at its own position.
-			particleEffect[(int) eParticleEffects.LightSparkles]		= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\RecordSparkles");
+			// entries, so each can be triggered at its own position; a content manager returns its
+			// cached effect for a name, so the second one is loaded through a manager of its own.
+			particleEffect[(int) eParticleEffects.LightSparkles]		= new ContentManager(content.ServiceProvider, content.RootDirectory).Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\RecordSparkles");
 			particleEffect[(int) eParticleEffects.MenuArcade]				= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\MenuArcade");
 			particleEffect[(int) eParticleEffects.MenuStageBeam]				= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\MenuStage");
 			particleEffect[(int) eParticleEffects.Rain]		= content.Load<ParticleEffect>(@"Content\Textures\HDReady\Particles\Rain");

@@ -1,5 +1,7 @@
 using System.Collections;
 using System.IO;
+using Microsoft.Xna.Framework;
+using ProjectMercury;
 using Xunit;
 
 namespace ABand.Tests
@@ -19,6 +21,23 @@ namespace ABand.Tests
             }
             Assert.Equal( eGameState.MenuMain, reached );
             Assert.NotEmpty( Directory.GetFiles( storage, "*", SearchOption.AllDirectories ) );
+        }
+
+        [Fact]
+        public void TheLightSparklesLeaveTheRecordSparklesAlone()
+        {
+            int record = -1, light = -1;
+            GameDriver.Play( GameDriver.NewStorage(), ( game, pad ) => Script( game, pad ) );
+            IEnumerable Script( Game1 game, VirtualPad.VirtualPad pad )
+            {
+                foreach( object f in GameDriver.ToMainMenu( game, pad ) ) yield return f;
+                game.TriggerParticles( eParticleEffects.LightSparkles, Vector2.Zero );
+                var effects = (ParticleEffect[])GameDriver.Field( GameDriver.Field( game, "particlesManager" ), "particleEffect" );
+                record = effects[(int)eParticleEffects.RecordSparkles].ActiveParticlesCount;
+                light = effects[(int)eParticleEffects.LightSparkles].ActiveParticlesCount;
+            }
+            Assert.Equal( 0, record );
+            Assert.True( light > 0 );
         }
 
         [Fact]
